@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DialogGetLevelUp : UIDialog
+{
+    public void Setup()
+    {
+    }
+}

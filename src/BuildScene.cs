@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BuildScene : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Awake () {
+	    if(QualityManager.CurrentQuality >= EQualitySetting.High) {
+            GameObject prefab = (GameObject)Resources.Load("Other/guanzhong");
+            Instantiate(prefab);
+        }
+	}
+}

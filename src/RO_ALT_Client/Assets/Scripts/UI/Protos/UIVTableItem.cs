@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIVTableItem : MonoBehaviour {
+
+    public bool StickToTop;
+    public float Height = 100;
+}
