@@ -1,0 +1,1 @@
+// Stand-in for the phone's native plugin behind the game's Platform class.
