@@ -5,7 +5,7 @@ public class BuildScene : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-	    if(QualityManager.CurrentQuality >= EQualitySetting.High) {
+	    if(QualityManager.CurrentQuality >= QualityManager.Quality.High) {
             GameObject prefab = (GameObject)Resources.Load("Other/guanzhong");
             Instantiate(prefab);
         }

@@ -230,7 +230,7 @@ public class Runner : Player
                 baseRunningCurvePosLast = FieldingManager.Base_Running_Start_Index[currentState.targetBase];
                 if (lastBaseTouched == 0)
                     baseRunningAccel = 45f;
-                RunTo(FieldingManager.BaseRunningTrajectory[baseRunningCurvePosLast], currentState.speed, baseRunningAccel);
+                RunTo(FieldingManager.BaseRunningTrajectory[baseRunningCurvePosLast], currentState.speed, baseRunningAccel, 0, false);
                 return;
             case RunnerState.DelayUntilBallCaught:
             case RunnerState.DelayUntilBallDropsIn:

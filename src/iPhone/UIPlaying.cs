@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class UIPlaying : MonoInstance<UIPlaying>
 {
+	public static class TextStyle { public const int good = 0, normal = 1, bad = 2, beat = 3; }//ShowText's particle
+
 	public bool isInAir;
 
 	public float hitTime = -1f;

@@ -82,6 +82,7 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Shader shader { get; set; }
         public Vector2 mainTextureOffset { get; set; }
+        public Texture mainTexture { get; set; }
         public void SetFloat(string name, float value) { }
     }
 
@@ -101,8 +102,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        Material mat;
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
+        public Material material { get { return mat ?? (mat = new Material(null)); } set { mat = value; } }
         public Material sharedMaterial { get { return material; } }
     }
     public class MeshRenderer : Renderer { }
@@ -122,5 +124,19 @@ namespace UnityEngine
     {
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+    }
+}
+
+namespace UnityEngine
+{
+    public class AudioClip : Object { }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+        public void Play() { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

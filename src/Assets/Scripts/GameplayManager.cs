@@ -209,7 +209,7 @@ public class GameplayManager : MonoBehaviour {
 
       if (didHit)
       {
-        if (QualityManager.CurrentQuality > QualityManager.QualityLevel.Simple)
+        if (QualityManager.CurrentQuality > QualityManager.Quality.Low)
         {
           MonoInstance<FieldingManager>.instance.hitEffect.SetActiveRecursively(true);
         }

@@ -53,7 +53,7 @@ public class StoreDraftMenu : ShellMenu {
 			
 			Refresh();
 			buttonDraft.SetActiveRecursively( true );
-			if ( QualityManager.CurrentQuality != DeviceQuality.skipFreeDraft )
+			if ( QualityManager.CurrentQuality != QualityManager.Quality.Low )
 				buttonFree.SetActiveRecursively( true );
 			
 			if( !AppManager.instance.StoreManager.myTeamData.tutorialsData.firstDraftMain && AppManager.instance.StoreManager.myTeamData.draftNum[1] == 1 )

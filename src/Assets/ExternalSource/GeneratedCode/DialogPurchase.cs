@@ -33,7 +33,7 @@ public class DialogPurchase : UIDialog
 		for (int j = 0; j < 6; j++)
 		{
 			this.labelPrice[j].text = Platform.moneyNum[j];
-			if (currencyType == ECurrencyType.Money)
+			if (currencyType == ECurrencyType.HARD)
 			{
 				this.labelNum[j].text = Platform.coinNum[j + 6].ToString();
 			}
@@ -42,7 +42,7 @@ public class DialogPurchase : UIDialog
 				this.labelNum[j].text = Platform.coinNum[j].ToString();
 			}
 		}
-		if (currencyType == ECurrencyType.Money)
+		if (currencyType == ECurrencyType.HARD)
 		{
 			for (int i = 0; i < 6; i++)
 			{
@@ -58,7 +58,7 @@ public class DialogPurchase : UIDialog
 				this.spriteGem[k].SetActiveRecursively(false);
 			}
 		}
-		if (currencyType == ECurrencyType.Money)
+		if (currencyType == ECurrencyType.HARD)
 		{
 			for (int l = 0; l < 6; l++)
 			{
@@ -83,7 +83,7 @@ public class DialogPurchase : UIDialog
 		{
 			if (Platform.CanShowUnityAds())
 			{
-				if (currencyType == ECurrencyType.Money)
+				if (currencyType == ECurrencyType.HARD)
 				{
 					this.adItem.isChips = true;
 					this.adItem.Show(true);

@@ -328,15 +328,15 @@ public class ReadyMenu : ShellMenu
 	private void SetInnings(int type)
 	{
 		matchInnings = (EMatchInnings)type;
-		if(type == (int)EMatchInnings.MatchInnings_1)
+		if(type == (int)EMatchInnings.one)
 		{
 			popupList.value = "1 innings";
 		}
-		else if(type == (int)EMatchInnings.MatchInnings_3)
+		else if(type == (int)EMatchInnings.three)
 		{
 			popupList.value = "3 innings";
 		}
-		else if(type == (int)EMatchInnings.MatchInnings_6)
+		else if(type == (int)EMatchInnings.six)
 		{
 			popupList.value = "6 innings";
 		}
@@ -357,19 +357,19 @@ public class ReadyMenu : ShellMenu
 		MonoInstance<AudioManager>.instance.PlaySound(SoundIds.ButtonClick);
 		if(popupList.value == "1 innings")
 		{
-			SetInnings( (int)EMatchInnings.MatchInnings_1);
+			SetInnings( (int)EMatchInnings.one);
 		}
 		else if(popupList.value == "3 innings")
 		{
-			SetInnings((int)EMatchInnings.MatchInnings_3);
+			SetInnings((int)EMatchInnings.three);
 		}
 		else if(popupList.value == "6 innings")
 		{
-			SetInnings((int)EMatchInnings.MatchInnings_6);
+			SetInnings((int)EMatchInnings.six);
 		}
 		else
 		{
-			SetInnings((int)EMatchInnings.MatchInnings_9);
+			SetInnings((int)EMatchInnings.nine);
 		}
 	}
 

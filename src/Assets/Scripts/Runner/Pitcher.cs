@@ -125,7 +125,7 @@ public class Pitcher : Player {
 		bool isPutAway = false;
 
 		switch(atBatExpectedStyle) {
-			case BaseballSim.EAtBatExpectedStyle.Vulture:
+			case BaseballSim.EAtBatExpectedStyle.Walk:
 				pitchWeightRatioInBestZones = 0.1f;
 				pitchWeightRatioInNotSoBestZones = 0.1f;
 				if(iBalls <= iStrikes) {
@@ -169,7 +169,7 @@ public class Pitcher : Player {
 		}
 		
 		if(isForcingEasyZoneSelection) {
-			if(atBatExpectedStyle != BaseballSim.EAtBatExpectedStyle.Vulture) {
+			if(atBatExpectedStyle != BaseballSim.EAtBatExpectedStyle.Walk) {
 				pitchWeightRatioInBestZones += pitchWeightRatioInNotSoBestZones;
 			}
 			pitchWeightRatioInNotSoBestZones = 0f;
@@ -443,7 +443,7 @@ public class Pitcher : Player {
 			pitchWeightRatioSpecial = 0.5f;
 		}
 
-		if((atBatExpectedStyle == BaseballSim.EAtBatExpectedStyle.Strikeout) || (atBatExpectedStyle == BaseballSim.EAtBatExpectedStyle.Vulture)) {
+		if((atBatExpectedStyle == BaseballSim.EAtBatExpectedStyle.Strikeout) || (atBatExpectedStyle == BaseballSim.EAtBatExpectedStyle.Walk)) {
 			if(isWalk || (!isWalk && !isPutAway && atBatExpectedStyle == BaseballSim.EAtBatExpectedStyle.Strikeout)) {
 				if(pitchWeightRatioFastball > 0) {
 					if(hasThrownFastMovement) {
@@ -611,7 +611,7 @@ public class Pitcher : Player {
 
 		TeamData currentTeam;
 		// check if the starter/reliever is excessively tired so that a set of pitch will not be called
-		if(((AppManager) AppManager.instance).ActiveGame.Scoreboard.InningHalf == Scoreboard.EInningHalf.Top) {
+		if(((AppManager) AppManager.instance).ActiveGame.Scoreboard.InningHalf == EInningHalf.Top) {
 			currentTeam = ((AppManager) AppManager.instance).ActiveGame.HomeTeam;
 		}else {
 			currentTeam = ((AppManager) AppManager.instance).ActiveGame.VisitingTeam;

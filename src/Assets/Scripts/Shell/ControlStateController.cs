@@ -139,7 +139,7 @@ public class ControlStateController : MonoBehaviour
 			return false;
 		}
 
-		if((int)QualityManager.CurrentQuality <= (int)Quality.high)
+		if((int)QualityManager.CurrentQuality <= (int)QualityManager.Quality.High)
 		{
 			return true;
 		}

@@ -198,7 +198,7 @@ public class ShellManager : MonoBehaviour
     {
         for(int i = 0; i < allMenu.Length; i++)
         {
-            if(QualityManager.CurrentQuality == ShellQuality.EXCELLENT)
+            if(QualityManager.CurrentQuality == QualityManager.Quality.Excellent)
             {
                 if(i == 4)
                     continue;
@@ -382,7 +382,7 @@ public class ShellManager : MonoBehaviour
     
 	public void TeamPressd()
 	{
-        if(QualityManager.CurrentQuality == ShellQuality.EXCELLENT)
+        if(QualityManager.CurrentQuality == QualityManager.Quality.Excellent)
         {
             Platform.showNotSupport();
             return;
@@ -619,7 +619,7 @@ public class ShellManager : MonoBehaviour
 	}
 	public void StatsPressed()
 	{
-		if(QualityManager.CurrentQuality == ShellQuality.EXCELLENT)
+		if(QualityManager.CurrentQuality == QualityManager.Quality.Excellent)
         {
             Platform.showNotSupport();
             return;

@@ -51,7 +51,7 @@ public class DialogText : UIDialog
             }
             else
             {
-                if (QualityManager.CurrentQuality <= Quality.Medium)
+                if (QualityManager.CurrentQuality <= QualityManager.Quality.Medium)
                 {
                     particle[i].SetActiveRecursively(false);
                 }

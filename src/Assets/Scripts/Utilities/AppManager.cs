@@ -70,7 +70,7 @@ public class AppManager : MonoBehaviour {
         StoreManager.myTeamData.draftTypeData.SetThreeDay(System.DateTime.Now.AddDays(3).Ticks);
         StoreManager.myTeamData.saleData.Init();
 
-        if (QualityManager.CurrentQuality == SQuality.Phone)
+        if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
         {
             StoreManager.myTeamData.tutorialsData.firstStatsMain = true;
         }

@@ -309,7 +309,7 @@ public class HitChallenge : MonoInstance<HitChallenge>
 
         AudioManager.instance.PlaySound(SoundIds.PitcherStrong);
 
-        if (QualityManager.CurrentQuality >= QualityLevel.Medium)
+        if (QualityManager.CurrentQuality >= QualityManager.Quality.Medium)
         {
             Ball.GetComponent<TrailRenderer>().enabled = true;
         }
@@ -432,7 +432,7 @@ public class HitChallenge : MonoInstance<HitChallenge>
 
         TrajectoryManager.CalculateGravityTrajectory(points, ballStartPos, target, speed);
         
-        TrajectoryManager.ApplyTrajectoryOffsetCurved(points, AfterHitCurve);
+        TrajectoryManager.ApplyTrajectoryOffsetCurved(points, AfterHitCurve, 1f);
 
         Ball.Launch(points, hitTime, 0f);
     }

@@ -12,12 +12,12 @@ public class MoneyItem : MonoBehaviour
 	{
 		if (ShellManager.instance != null)
 		{
-			if (ShellManager.instance.ProposeClick())
+			if (ShellManager.instance.ProposeClick(null))
 			{
 				Platform.Billing(id, callBack);
 			}
 		}
-		else if (!(MonoInstance<UIPlaying>.instance == null) && MonoInstance<UIPlaying>.instance.ProposeClick())
+		else if (!(MonoInstance<UIPlaying>.instance == null) && MonoInstance<UIPlaying>.instance.ProposeClick(null))
 		{
 			Platform.Billing(id, callBack);
 		}

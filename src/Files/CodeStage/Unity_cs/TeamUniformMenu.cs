@@ -61,7 +61,7 @@ public class TeamUniformMenu : ShellMenu
 	public override void Init()
 	{
 		base.Init();
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
 			GlobeData.ClothNum = 5;
 			GlobeData.BatNum = 5;
@@ -71,7 +71,7 @@ public class TeamUniformMenu : ShellMenu
 
 	private void AddUniformItem(int id, int num)
 	{
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
 			if (id == 1)
 			{
@@ -92,7 +92,7 @@ public class TeamUniformMenu : ShellMenu
 
 	private void AddBatItem(int id, int num)
 	{
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
 			if (id == 1)
 			{
@@ -113,9 +113,9 @@ public class TeamUniformMenu : ShellMenu
 
 	public void OnLeftClick()
 	{
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
-			if (ShellManager.instance.ProposeClick())
+			if (ShellManager.instance.ProposeClick(null))
 			{
 				id--;
 				if (headNum == 1)
@@ -140,9 +140,9 @@ public class TeamUniformMenu : ShellMenu
 	public void OnRightClick()
 	{
 		MonoInstance<AudioManager>.instance.PlaySound(SoundIds.ButtonClick);
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
-			if (ShellManager.instance.ProposeClick())
+			if (ShellManager.instance.ProposeClick(null))
 			{
 				id++;
 				if (headNum == 1)
@@ -167,7 +167,7 @@ public class TeamUniformMenu : ShellMenu
 	public void BatClick()
 	{
 		MonoInstance<AudioManager>.instance.PlaySound(SoundIds.ButtonClick);
-		if (headNum != 1 && ShellManager.instance.ProposeClick())
+		if (headNum != 1 && ShellManager.instance.ProposeClick(null))
 		{
 			headNum = 1;
 			Refresh();
@@ -178,7 +178,7 @@ public class TeamUniformMenu : ShellMenu
 	public void UniformClick()
 	{
 		MonoInstance<AudioManager>.instance.PlaySound(SoundIds.ButtonClick);
-		if (headNum != 0 && ShellManager.instance.ProposeClick())
+		if (headNum != 0 && ShellManager.instance.ProposeClick(null))
 		{
 			headNum = 0;
 			Refresh();
@@ -305,7 +305,7 @@ public class TeamUniformMenu : ShellMenu
 	private void OnSelectionChanged()
 	{
 		int? selectedId;
-		if (QualityManager.CurrentQuality == GraphicsQuality.Low)
+		if (QualityManager.CurrentQuality == QualityManager.Quality.Low)
 		{
 			selectedId = id;
 			if (headNum == 0)

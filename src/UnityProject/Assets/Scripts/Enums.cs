@@ -252,3 +252,56 @@ public enum ERosterPositionType
     Closer = 21,
     Inactive = 22
 }
+
+public enum SeasonType
+{
+    REGULAR = 0,
+    LONG = REGULAR,
+    BIG = REGULAR,
+    SHORT = 1
+}
+
+public enum RequestType
+{
+    Restart, Skip, Rate, Inactive, ResetSeason
+}
+
+public enum EUpgradeCategory
+{
+    PitchingCoach, HittingCoach, BaseCoach, Trainer, PitchCalling, CatcherArm, InfieldHands, OutfieldHands, OutfieldArms
+}
+
+public enum EUserAchievementLevel
+{
+    None, Bronze, Silver, Gold
+}
+
+public enum RewardType
+{
+    SHOES = 0,//RewardData.type 0: item
+    GLOVE = 1,//1: draft pick
+    CHIP = 2,//2: gem
+    MONEY = 3
+}
+
+public static class ESeasonMode
+{
+    public const int Season = 1;
+    public const int Cup = 2;
+    public const int Quick = 3;
+}
+
+public enum EScene
+{
+    Menu = 0
+}
+
+public enum EMenu
+{
+    MenuProfile = 0
+}
+
+public enum EButtonBehavior
+{
+    SkipHitChanege = EBehavior.ChallengeGame
+}

@@ -122,7 +122,7 @@ public class ReadyState : FSMState
         }
 
         //新手引导
-        if (AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.SystemSetting)
+        if (AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.InningOfStart)
         {
             //清除投出数据
             GameplayManager.Instance.InitPitch();

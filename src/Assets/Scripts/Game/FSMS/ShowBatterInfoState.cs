@@ -22,7 +22,7 @@ public class ShowBatterInfoState : FSMState
     {
 
         //如果是新手引导直接进入热身
-        if (AppManager.instance.isTutorials && AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.SystemSetting)
+        if (AppManager.instance.isTutorials && AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.InningOfStart)
         {
             MonoInstance<UIPlaying>.instance.ShowWarmUp();
             return;

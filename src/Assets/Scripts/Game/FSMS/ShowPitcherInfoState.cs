@@ -21,7 +21,7 @@ public class ShowPitcherInfoState : FSMState
     public override void DoBeforeEntering()
     {
 
-		if (AppManager.instance.isTutorials && AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.SystemSetting)
+		if (AppManager.instance.isTutorials && AppManager.instance.ActiveGame.PlayStyle == EPlayStyle.InningOfStart)
 		{
             MonoInstance<UIPlaying>.instance.ShowStrikeOpponent();
 			return;

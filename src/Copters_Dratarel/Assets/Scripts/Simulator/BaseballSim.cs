@@ -569,7 +569,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		float fBaseSpeed = pitchData.speed;
 
 		float fReactionTimeAdjustment;
-		if ( (int)pitchData.pitchStyle == (int)EPitchStyle.RegularFastball )
+		if ( (int)pitchData.pitchStyle == (int)EPitchStyle.Fastball )
 		{
 			fReactionTimeAdjustment = 1.75f;
 		}
@@ -734,7 +734,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		bool bRetVal = false;
 		int iSpeedRating = batterData.SpeedRating;
 
-		if ( MonoInstance<FieldingManager>.instance.defenseTypeInfield != FieldingManager.DefenseType.InfieldNormal )
+		if ( MonoInstance<FieldingManager>.instance.defenseTypeInfield != FieldingManager.DefenseType.Straightaway )
 		{
 			return false;
 		}
@@ -963,7 +963,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 					fHitChance = fCurrentHitChanceIfContact *.50f;
 				}
 
-				if( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+				if( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 				{
 					if(AppManager.instance.ActiveGame.Scoreboard.Balls == 3 && AppManager.instance.ActiveGame.Scoreboard.Strikes == 2)
 					{
@@ -2316,21 +2316,21 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		// Set fielder to go to the spot where the ball will land
 		int iField = FindNearestLegalFielderForHitAngle(launchParams.fHitAngle, false, false, true);
 		FieldingManager.SetFielderToPursueHomeRunOrExtraBaseHit(iField);
-		if ( iField == (int)FieldingManager.FieldPositions.RightField ) // One more outfielder goes after the ball too
+		if ( iField == (int)FieldingManager.DefensePosition.RightField ) // One more outfielder goes after the ball too
 		{
 			if ( launchParams.fHitAngle > 45 )
 			{
-				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.CenterField);
+				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.CenterField);
 			}
 			else
 			{
-				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.LeftField);
+				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.LeftField);
 			}
 			
 		}
 		else
 		{
-			FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.RightField);
+			FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.RightField);
 		}
 	}
 
@@ -2344,21 +2344,21 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		
 		int iField = FindNearestLegalFielderForHitAngle( launchParams.fHitAngle, false, false, true );
 		FieldingManager.SetFielderToPursueHomeRunOrExtraBaseHit(iField);
-		if ( iField == (int)FieldingManager.FieldPositions.RightField ) // One more outfielder goes after the ball too
+		if ( iField == (int)FieldingManager.DefensePosition.RightField ) // One more outfielder goes after the ball too
 		{
 			if ( launchParams.fHitAngle > 45 )
 			{
-				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.CenterField);
+				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.CenterField);
 			}
 			else
 			{
-				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.LeftField);
+				FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.LeftField);
 			}
 			
 		}
 		else
 		{
-			FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.FieldPositions.RightField);
+			FieldingManager.SetSecondaryFielderToPursueHomeRunOrExtraBaseHit((int)FieldingManager.DefensePosition.RightField);
 		}
 	}
 
@@ -2442,9 +2442,9 @@ public class BaseballSim : MonoInstance<BaseballSim>
 
 		int iField = FindNearestLegalFielderForHitAngle(launchParams.fHitAngle, bFloatOverTheGround, true, false);
 		
-		if ( bPlayerIsIntendedToBeSentMovingTowards2ndBaseBecauseRunnerOn1st && iField == (int)FieldingManager.FieldPositions.SecondBase )
+		if ( bPlayerIsIntendedToBeSentMovingTowards2ndBaseBecauseRunnerOn1st && iField == (int)FieldingManager.DefensePosition.SecondBase )
 		{
-			iField = (int)FieldingManager.FieldPositions.ThirdBase; 
+			iField = (int)FieldingManager.DefensePosition.ThirdBase; 
 		}
 
 		FieldingManager.SetFielderForGroundBall( iField );		
@@ -2462,9 +2462,9 @@ public class BaseballSim : MonoInstance<BaseballSim>
 			{
 				// Cannot get there, try once more
 
-				if ( bPlayerIsIntendedToBeSentMovingTowards2ndBaseBecauseRunnerOn1st && iField == (int)FieldingManager.FieldPositions.SecondBase )
+				if ( bPlayerIsIntendedToBeSentMovingTowards2ndBaseBecauseRunnerOn1st && iField == (int)FieldingManager.DefensePosition.SecondBase )
 				{
-					iField = (int)FieldingManager.FieldPositions.ThirdBase; 
+					iField = (int)FieldingManager.DefensePosition.ThirdBase; 
 					FieldingManager.SetFielderForGroundBall( iField );
 				}
 
@@ -2873,7 +2873,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 
 	public bool ShouldUserGetChoiceForExtraBase(bool bDidRunsScore)
 	{
-		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 		{
 			return false;
 		}
@@ -2995,7 +2995,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 
 	public bool ShouldTheCatcherAllowAPassedBall()
 	{
-		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 		{
 			return false;
 		}
@@ -3019,7 +3019,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 
 	public bool ShouldThePitcherThrowAWildPitch(PlayerData pitcher)
 	{
-		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 		{
 			return false;
 		}
@@ -3066,7 +3066,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 
 	public bool ShouldBatterBeHitByAPitch( PlayerData pitcher, PlayerData batter, bool bSim = false )
 	{
-		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+		if ( (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 		{
 			if ( MonoInstance<FieldingManager>.instance.Pitcher.IsHitByPitch ( batter ) && UnityEngine.Random.Range( 0.0f, 1.0f) < 0.6f )
 			{
@@ -3404,7 +3404,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 	public bool ShouldDidHitInThrow(PlayerData pitcher, PlayerData batter)
 	{
 		// Tutorials force the outcome
-		if ( AppManager.instance.isTutorials && (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.Classic )
+		if ( AppManager.instance.isTutorials && (int)GameplayManager.Instance.gameStyle == (int)EGameStyle.ThrowBall )
 		{
 			if ( AppManager.instance.ActiveGame.PitchingTeam.pitchesNum <= 2 )
 			{
@@ -5137,7 +5137,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		}
 		float fEndTime = Mathf.Min(fLaunchTime + bat.Duration, ball.Duration);
 		float fTimeStep = 0.001f;
-		if(QualityManager.CurrentQuality == Quality.Low) {
+		if(QualityManager.CurrentQuality == QualityManager.Quality.Low) {
 			fTimeStep = 0.01f;
 		}
 		for(float fTime = fLaunchTime; fTime < fEndTime; fTime+= fTimeStep) {

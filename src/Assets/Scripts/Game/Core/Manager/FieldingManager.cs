@@ -424,7 +424,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		for (int i = 0; i < 9; i++)
 		{
 			defendingPlayers[i].InitPosition(TeamDefensePositions[0][i]);
-			if (i == 1 && gameStyle == EGameStyle.Live)
+			if (i == 1 && gameStyle == EGameStyle.ThrowBall)
 			{
 				defendingPlayers[i].InitPosition(CatcherPosition);
 			}
@@ -629,7 +629,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		int relayMan = DeterminePositionOfRelayMan(iPrimaryFielderForHomeRun);
 		if (relayMan != -1)
 		{
-			defendingPlayers[relayMan].SetUpRelayMan(Ball);
+			defendingPlayers[relayMan].SetUpRelayMan(Ball, true);
 		}
 	}
 
@@ -657,7 +657,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		int catcher = DeterminePositionWhoShouldCatchFlyBallOrPopup();
 		defendingPlayers[catcher].CatchBall(Ball);
 		int backup = DetermineSecondaryOutfieldPositionWhoShouldCatchFlyBall(catcher);
-		defendingPlayers[backup].SetUpRelayMan(Ball);
+		defendingPlayers[backup].SetUpRelayMan(Ball, true);
 	}
 
 	private void StartFielders_TripleOrDouble()
@@ -801,17 +801,17 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		Batter.QueueReturnToBench();
 		if (activeGame.ManOnBase(1))
 		{
-			FirstBaseRunner.QueueRunToBase(1, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+			FirstBaseRunner.QueueRunToBase(1, bFast: false);
 			FirstBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(2))
 		{
-			SecondBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+			SecondBaseRunner.QueueRunToBase(2, bFast: false);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
-			ThirdBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+			ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 			ThirdBaseRunner.QueueFaceHomePlate();
 		}
 	}
@@ -826,48 +826,48 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			{
 				FirstBaseRunner.QueueGoHalfwayToBase(2);
 				FirstBaseRunner.QueueDelayUntilBallDropsIn();
-				FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true);
+				FirstBaseRunner.QueueRunToBase(2, bFast: false);
 				FirstBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueGoALittleBitTowardBase(3, bToTagUp: true);
-				SecondBaseRunner.QueueGetReadyToTagUpFromBase(2, bToTagUp: true);
+				SecondBaseRunner.QueueGoALittleBitTowardBase(3, bFast: true);
+				SecondBaseRunner.QueueGetReadyToTagUpFromBase(2, bFast: true);
 				SecondBaseRunner.QueueDelayUntilBallDropsIn();
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueGetReadyToTagUpFromBase(3, bToTagUp: true);
+				ThirdBaseRunner.QueueGetReadyToTagUpFromBase(3, bFast: true);
 				ThirdBaseRunner.QueueDelayUntilBallDropsIn();
-				ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+				ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 				ThirdBaseRunner.QueueReturnToBench();
 			}
 			return;
 		}
 		if (activeGame.ManOnBase(1))
 		{
-			FirstBaseRunner.QueueRunToBaseWithRounding(2, bCouldNeedToGoBack: true);
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true, bUrgent: false, bReturnToBench: false);
-			FirstBaseRunner.QueueGoALittleBitTowardBase(3, bToTagUp: true);
+			FirstBaseRunner.QueueRunToBaseWithRounding(2, bFast: false);
+			FirstBaseRunner.QueueRunToBase(2, bFast: false);
+			FirstBaseRunner.QueueGoALittleBitTowardBase(3, bFast: true);
 			FirstBaseRunner.QueueDelayUntilBallDropsIn();
-			FirstBaseRunner.QueueRunToBase(2);
+			FirstBaseRunner.QueueRunToBase(2, bFast: false);
 			FirstBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(2))
 		{
-			SecondBaseRunner.QueueRunToBaseWithRounding(3, bCouldNeedToGoBack: true);
-			SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true, bUrgent: false, bReturnToBench: false);
-			SecondBaseRunner.QueueGoALittleBitTowardBase(4, bToTagUp: true);
+			SecondBaseRunner.QueueRunToBaseWithRounding(3, bFast: false);
+			SecondBaseRunner.QueueRunToBase(3, bFast: false);
+			SecondBaseRunner.QueueGoALittleBitTowardBase(4, bFast: true);
 			SecondBaseRunner.QueueDelayUntilBallDropsIn();
-			SecondBaseRunner.QueueRunToBase(3);
+			SecondBaseRunner.QueueRunToBase(3, bFast: false);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
-			ThirdBaseRunner.QueueRunToBaseWithRounding(4, bCouldNeedToGoBack: true, bReturnToBench: false, bUrgent: true);
-			ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+			ThirdBaseRunner.QueueRunToBaseWithRounding(4, bFast: true);
+			ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 			ThirdBaseRunner.QueueReturnToBench();
 		}
 	}
@@ -880,15 +880,15 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(1))
 			{
-				FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true);
+				FirstBaseRunner.QueueRunToBase(2, bFast: false);
 				FirstBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
-			ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: false, bUrgent: true);
+			ThirdBaseRunner.QueueRunToBase(4, bFast: true);
 			ThirdBaseRunner.QueueDelay(1f);
 			ThirdBaseRunner.QueueReturnToBench();
 		}
@@ -896,16 +896,16 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(1))
 			{
-				FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true);
+				FirstBaseRunner.QueueRunToBase(2, bFast: false);
 				FirstBaseRunner.QueueFaceHomePlate();
 			}
-			SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: true);
+			SecondBaseRunner.QueueRunToBase(3, bFast: true);
 			SecondBaseRunner.QueueDelay(1f);
 			SecondBaseRunner.QueueReturnToBench();
 		}
 		else if (activeGame.ManOnBase(1))
 		{
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			FirstBaseRunner.QueueDelay(1f);
 			FirstBaseRunner.QueueReturnToBench();
 		}
@@ -917,17 +917,17 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		GameData activeGame = AppManager.instance.ActiveGame;
 		if (activeGame.ManOnBase(1))
 		{
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: false);
 			FirstBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(2))
 		{
-			SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+			SecondBaseRunner.QueueRunToBase(3, bFast: false);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
-			ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+			ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 			ThirdBaseRunner.QueueReturnToBench();
 		}
 	}
@@ -983,17 +983,17 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(1))
 			{
-				FirstBaseRunner.QueueRunToBase(1, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				FirstBaseRunner.QueueRunToBase(1, bFast: false);
 				FirstBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				SecondBaseRunner.QueueRunToBase(2, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 				ThirdBaseRunner.QueueFaceHomePlate();
 			}
 		}
@@ -1011,17 +1011,17 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(1))
 			{
-				FirstBaseRunner.QueueRunToBase(1, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				FirstBaseRunner.QueueRunToBase(1, bFast: false);
 				FirstBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				SecondBaseRunner.QueueRunToBase(2, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: true);
+				ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 				ThirdBaseRunner.QueueFaceHomePlate();
 			}
 		}
@@ -1047,9 +1047,9 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueGetReadyToTagUpFromBase(3, bToTagUp: true);
+				ThirdBaseRunner.QueueGetReadyToTagUpFromBase(3, bFast: true);
 				ThirdBaseRunner.QueueDelayUntilBallCaught();
-				ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true, bUrgent: true);
+				ThirdBaseRunner.QueueRunToBase(4, bFast: true);
 				ThirdBaseRunner.QueueReturnToBench();
 			}
 		}
@@ -1114,7 +1114,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		GameData activeGame = AppManager.instance.ActiveGame;
 		Batter.QueueDelayUntilSwingEnd();
 		Batter.QueueFaceRunningDirection();
-		Batter.QueueRunToBase(1);
+		Batter.QueueRunToBase(1, bFast: false);
 		Batter.QueueReturnToBench();
 		AllRunnersAdvance();
 	}
@@ -1128,7 +1128,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			Batter.QueueFaceRunningDirection();
 			if (activeGame.Scoreboard.Outs < 2 && activeGame.ManOnBase(1))
 			{
-				Batter.QueueRunToBaseWithSuperAcceleration(1, bCouldNeedToGoBack: false, bCaughtFlightBall: true);
+				Batter.QueueRunToBaseWithSuperAcceleration(1);
 			}
 			else
 			{
@@ -1136,24 +1136,24 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			}
 			if (activeGame.Scoreboard.Outs < 2)
 			{
-				Batter.QueueRunToBase(1);
+				Batter.QueueRunToBase(1, bFast: false);
 				Batter.QueueFaceHomePlate();
 			}
 			else
 			{
 				Batter.QueueReturnToBench();
 			}
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			FirstBaseRunner.QueueDelay(1f);
 			FirstBaseRunner.QueueReturnToBench();
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+				ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 				if (activeGame.Scoreboard.Outs < 2)
 				{
 					ThirdBaseRunner.QueueReturnToBench();
@@ -1173,24 +1173,24 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(2);
+				SecondBaseRunner.QueueRunToBase(2, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(3);
+				ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 				ThirdBaseRunner.QueueFaceHomePlate();
 			}
 			return;
 		}
 		if (activeGame.ManOnBase(2))
 		{
-			SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+			SecondBaseRunner.QueueRunToBase(3, bFast: false);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
-			ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+			ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 		}
 	}
 
@@ -1199,21 +1199,21 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		GameData activeGame = AppManager.instance.ActiveGame;
 		Batter.QueueDelayUntilSwingEnd();
 		Batter.QueueFaceRunningDirection();
-		Batter.QueueRunToBase(1, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: false);
+		Batter.QueueRunToBase(1, bFast: false);
 		Batter.QueueReturnToBench();
 		if (activeGame.Scoreboard.Outs < 2 && activeGame.ManOnBase(1))
 		{
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			FirstBaseRunner.QueueDelay(2f);
 			FirstBaseRunner.QueueReturnToBench();
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: false);
+				ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 				if (activeGame.Scoreboard.Outs == 0)
 				{
 					ThirdBaseRunner.QueueReturnToBench();
@@ -1224,12 +1224,12 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false);
+				SecondBaseRunner.QueueRunToBase(2, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false);
+				ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 				ThirdBaseRunner.QueueFaceHomePlate();
 			}
 		}
@@ -1237,16 +1237,16 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			if (activeGame.ManOnBase(1))
 			{
-				FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: true, bUrgent: true);
+				FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			}
 			if (activeGame.ManOnBase(2))
 			{
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 			}
 			if (activeGame.ManOnBase(3))
 			{
-				ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: true);
+				ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 				ThirdBaseRunner.QueueFaceHomePlate();
 			}
 		}
@@ -1312,7 +1312,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			CoverBase(1, DefensePosition.Pitcher, bUrgent: true);
 			Pitcher.SetFacing(Player.FacingState.FaceRunDirection);
 		}
-		Vector3 landingPoint = Ball.CurrentLandingPoint();
+		Vector3 landingPoint = Ball.CurrentLandingPoint(0f);
 		if (defenseTypeInfield == DefenseType.ShiftForRighty && defensePosition != DefensePosition.SecondBase)
 		{
 			CoverBase(2, DefensePosition.SecondBase, bUrgent);
@@ -1805,25 +1805,25 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		Batter.QueueDelayUntilSwingEnd();
 		Batter.QueueDelay(batterDelay);
 		Batter.QueueFaceRunningDirection();
-		Batter.QueueRunToBase(1, bCouldNeedToGoBack: false);
+		Batter.QueueRunToBase(1, bFast: false);
 		Batter.QueueFacePitchingRubber();
 		if (activeGame.ManOnBase(1))
 		{
 			FirstBaseRunner.SetIdle();
 			FirstBaseRunner.QueueFaceRunningDirection();
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false);
+			FirstBaseRunner.QueueRunToBase(2, bFast: false);
 			FirstBaseRunner.QueueFaceHomePlate();
 			if (activeGame.ManOnBase(2))
 			{
 				SecondBaseRunner.SetIdle();
 				SecondBaseRunner.QueueFaceRunningDirection();
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false);
+				SecondBaseRunner.QueueRunToBase(3, bFast: false);
 				SecondBaseRunner.QueueFaceHomePlate();
 				if (activeGame.ManOnBase(3))
 				{
 					ThirdBaseRunner.SetIdle();
 					ThirdBaseRunner.QueueFaceRunningDirection();
-					ThirdBaseRunner.QueueRunToBase(4, bCouldNeedToGoBack: false, bUrgent: false, bReturnToBench: false);
+					ThirdBaseRunner.QueueRunToBase(4, bFast: false);
 					ThirdBaseRunner.QueueReturnToBench();
 				}
 			}
@@ -1832,13 +1832,13 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		if (activeGame.ManOnBase(2))
 		{
 			SecondBaseRunner.QueueFaceRunningDirection();
-			SecondBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false);
+			SecondBaseRunner.QueueRunToBase(2, bFast: false);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
 			ThirdBaseRunner.QueueFaceRunningDirection();
-			ThirdBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false);
+			ThirdBaseRunner.QueueRunToBase(3, bFast: false);
 			ThirdBaseRunner.QueueFaceHomePlate();
 		}
 	}
@@ -1876,7 +1876,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			if (bSafe)
 			{
 				SecondBaseRunner.QueueFaceRunningDirection();
-				SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true, bUrgent: true, bStealing: true);
+				SecondBaseRunner.QueueRunToBase(3, bFast: true, isStealThird: true);
 				SecondBaseRunner.QueueFaceHomePlate();
 				SecondBaseRunner.QueueDelay(1f);
 				SecondBaseRunner.QueueCelebrate();
@@ -1884,14 +1884,14 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			}
 			SecondBaseRunner.QueueFaceRunningDirection();
 			SecondBaseRunner.QueueDelay(1f);
-			SecondBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			SecondBaseRunner.QueueRunToBase(3, bFast: true);
 			SecondBaseRunner.QueueDelay(1f);
 			SecondBaseRunner.QueueReturnToBench();
 		}
 		else if (bSafe)
 		{
 			FirstBaseRunner.QueueFaceRunningDirection();
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			FirstBaseRunner.QueueFaceHomePlate();
 			FirstBaseRunner.QueueDelay(1f);
 			FirstBaseRunner.QueueCelebrate();
@@ -1900,7 +1900,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			FirstBaseRunner.QueueFaceRunningDirection();
 			FirstBaseRunner.QueueDelay(1f);
-			FirstBaseRunner.QueueRunToBase(2, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			FirstBaseRunner.QueueRunToBase(2, bFast: true);
 			FirstBaseRunner.QueueDelay(1f);
 			FirstBaseRunner.QueueReturnToBench();
 		}
@@ -1912,28 +1912,28 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		if (activeGame.ManOnBase(2))
 		{
 			defendingPlayers[1].ForceBallToPlayer(Ball);
-			defendingPlayers[1].ThrowBallToBaseAfterDelay(3, 20f, 0.67f);
+			defendingPlayers[1].ThrowBallToBaseAfterDelay(3, 20f, 0.67f, false);
 		}
 		else
 		{
 			defendingPlayers[1].ForceBallToPlayer(Ball);
-			defendingPlayers[1].ThrowBallToBaseAfterDelay(2, 20f, 0.67f);
+			defendingPlayers[1].ThrowBallToBaseAfterDelay(2, 20f, 0.67f, false);
 		}
 	}
 
 	public void StartPickOff(bool bSafe)
 	{
-		Pitcher.ThrowBallToBaseAfterDelay(1, 30f, 0.67f);
+		Pitcher.ThrowBallToBaseAfterDelay(1, 30f, 0.67f, false);
 		MonoInstance<CameraManager>.instance.FollowBall(Ball, new Vector3(80f, 0f, 80f));
 		defendingPlayers[2].CoverBaseAndPrepareToCatchThrow(1, Ball);
 		if (bSafe)
 		{
-			FirstBaseRunner.QueueFaceRunningDirection(bForceFromRight: true);
+			FirstBaseRunner.QueueFaceRunningDirection();
 			FirstBaseRunner.QueueDiveIntoBase(1);
 		}
 		else
 		{
-			FirstBaseRunner.QueueFaceRunningDirection(bForceFromRight: true);
+			FirstBaseRunner.QueueFaceRunningDirection();
 			FirstBaseRunner.QueueDelay(1f);
 			FirstBaseRunner.QueueDiveIntoBase(1);
 			FirstBaseRunner.QueueDelay(1f);
@@ -1947,14 +1947,14 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		runner.QueueFaceRunningDirection();
 		if (bSafe)
 		{
-			runner.QueueRunToBase(4, bCouldNeedToGoBack: true, bUrgent: true);
+			runner.QueueRunToBase(4, bFast: true);
 			runner.QueueDelay(1.25f);
 			runner.QueueCelebrate();
 			runner.QueueReturnToBench();
 		}
 		else
 		{
-			runner.QueueRunToBase(4, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			runner.QueueRunToBase(4, bFast: true);
 			runner.QueueDelay(1.25f);
 			runner.QueueReturnToBench();
 		}
@@ -1983,13 +1983,13 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		FirstBaseRunner.QueueFaceRunningDirection();
 		if (bSafe)
 		{
-			FirstBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: true, bUrgent: true);
+			FirstBaseRunner.QueueRunToBase(3, bFast: true);
 			FirstBaseRunner.QueueDelay(1.25f);
 			FirstBaseRunner.QueueCelebrate();
 		}
 		else
 		{
-			FirstBaseRunner.QueueRunToBase(3, bCouldNeedToGoBack: false, bUrgent: true, bReturnToBench: true);
+			FirstBaseRunner.QueueRunToBase(3, bFast: true);
 			FirstBaseRunner.QueueDelay(1.25f);
 			FirstBaseRunner.QueueReturnToBench();
 		}
@@ -2012,7 +2012,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		}
 		defendingPlayers[coveringFielder].CoverBaseAndPrepareToCatchThrow(targetBase, Ball);
 		defendingPlayers[iFielder].ForceBallToPlayer(Ball);
-		defendingPlayers[iFielder].ThrowBallToBaseAfterDelay(targetBase, 22f, 1.5f);
+		defendingPlayers[iFielder].ThrowBallToBaseAfterDelay(targetBase, 22f, 1.5f, false);
 	}
 
 	public int DeterminePositionOfRelayMan(int iPositionToExclude)
@@ -2043,21 +2043,21 @@ public class FieldingManager : MonoInstance<FieldingManager>
 		{
 			FirstBaseRunner.SetIdle();
 			FirstBaseRunner.QueueFaceRunningDirection();
-			FirstBaseRunner.QueueRunToBaseWithSuperAcceleration(2, bCouldNeedToGoBack: false, bCaughtFlightBall: true);
+			FirstBaseRunner.QueueRunToBaseWithSuperAcceleration(2);
 			FirstBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(2))
 		{
 			SecondBaseRunner.SetIdle();
 			SecondBaseRunner.QueueFaceRunningDirection();
-			SecondBaseRunner.QueueRunToBaseWithSuperAcceleration(3, bCouldNeedToGoBack: true, bCaughtFlightBall: true);
+			SecondBaseRunner.QueueRunToBaseWithSuperAcceleration(3);
 			SecondBaseRunner.QueueFaceHomePlate();
 		}
 		if (activeGame.ManOnBase(3))
 		{
 			ThirdBaseRunner.SetIdle();
 			ThirdBaseRunner.QueueFaceRunningDirection();
-			ThirdBaseRunner.QueueRunToBaseWithSuperAcceleration(4, bCouldNeedToGoBack: true, bCaughtFlightBall: true);
+			ThirdBaseRunner.QueueRunToBaseWithSuperAcceleration(4);
 			ThirdBaseRunner.QueueDelay(1f);
 			ThirdBaseRunner.QueueReturnToBench();
 		}

@@ -422,7 +422,7 @@ public class CameraManager : MonoInstance<CameraManager>
 			cachedCamera.transform.rotation = cameraHit.rotation;
 			SetFov(75);
 		}
-		else if (GameplayManager.Instance.gameStyle == EGameStyle.ThrowToTarget)
+		else if (GameplayManager.Instance.gameStyle == EGameStyle.ThrowBall)
 		{
 			state = State.Batting;
 			cachedCamera.transform.position = cameraThrow.position;

@@ -1,0 +1,5 @@
+public interface OnButtonPressListener
+{
+    void OnButtonPressDown(int buttonId);
+    void OnButtonPressUp(int buttonId);
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test gets a fresh Unity world and its own persistent-data folder.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "baseball-tests", Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        PlayerLoop.Reset();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+    }
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        Platform.paid = false;
+        Platform.unityAdsReady = false;
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+    }
+}
