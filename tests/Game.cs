@@ -18,6 +18,20 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
     }
 
+    /// <summary>Starts the game as the player does: the boot scene with AppManager, a few frames.</summary>
+    protected static AppManager Boot()
+    {
+        Program.Main(new[] { "3" });
+        return AppManager.instance;
+    }
+
+    /// <summary>Quits and starts again, as a new player process would.</summary>
+    protected static AppManager Restart()
+    {
+        PlayerLoop.Reset();
+        return Boot();
+    }
+
     public void Dispose()
     {
         PlayerLoop.Reset();

@@ -151,6 +151,8 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);
@@ -162,6 +164,12 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c;
             return default(T);
+        }
+
+        Component GetComponent(Type type)
+        {
+            foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
         }
 
         public T GetComponentInChildren<T>()

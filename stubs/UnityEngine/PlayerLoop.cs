@@ -60,6 +60,7 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroy.Clear();
             Time.Reset();
+            PlayerPrefs.Forget();
             Application.loadedLevelName = "";
         }
     }

@@ -105,7 +105,14 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
         public static void DeleteKey(string key) { Values.Remove(key); }
 
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
+        public static void Save()
+        {
+            JsonSerializerOptions options = new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, options));
+        }
+
+        // A new player process reads the file again.
+        internal static void Forget() { values = null; }
     }
 
     public class TextAsset : Object

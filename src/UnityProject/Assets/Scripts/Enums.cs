@@ -268,7 +268,7 @@ public enum RequestType
 
 public enum EUpgradeCategory
 {
-    PitchingCoach, HittingCoach, BaseCoach, Trainer, PitchCalling, CatcherArm, InfieldHands, OutfieldHands, OutfieldArms
+    HittingCoach, BaseCoach, Trainer, PitchingCoach, PitchCalling, CatcherArm, InfieldHands, OutfieldHands, OutfieldArms
 }
 
 public enum EUserAchievementLevel

@@ -1,0 +1,120 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds scene objects the way the game's scenes and prefabs hold them: each public field a script exposes to the
+/// editor gets an object of its type (a child of the script's object), and a GameObject field named after a script
+/// (dialogRequest, homeRunPlayer...) gets a prefab carrying that script. Prefabs sit under an inactive holder, as
+/// assets do: they wake only when the game instantiates them.
+/// </summary>
+public static class Scene
+{
+    const int ArraySize = 10;
+    const int MaxDepth = 4;
+
+    static readonly Dictionary<string, Type> scripts = typeof(AppManager).Assembly.GetTypes()
+        .Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericType)
+        .GroupBy(t => Key(t.Name)).ToDictionary(g => g.Key, g => g.First());
+
+    static GameObject prefabs;
+
+    static string Key(string name)
+    {
+        string k = name.ToLowerInvariant().Replace("s", "");
+        return k.EndsWith("menu") ? k.Substring(0, k.Length - 4) : k;
+    }
+
+    /// <summary>A scene object carrying T, with its fields filled; it wakes once built.</summary>
+    public static T Add<T>(string name = null) where T : Component
+    {
+        GameObject go = new GameObject(name ?? typeof(T).Name);
+        go.SetActive(false);
+        T script = go.AddComponent<T>();
+        Fill(script, 0);
+        go.SetActive(true);
+        return script;
+    }
+
+    /// <summary>A prefab carrying the script: it wakes in each copy the game instantiates.</summary>
+    public static GameObject Prefab(Type script, int depth = 0)
+    {
+        if (!prefabs)
+        {
+            prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+        }
+        GameObject go = new GameObject(script.Name);
+        go.transform.parent = prefabs.transform;
+        Fill((Component)go.AddComponent(script), depth);
+        return go;
+    }
+
+    static void Fill(Component script, int depth)
+    {
+        for (Type t = script.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component) && t != null; t = t.BaseType)
+        {
+            if (t.Assembly != typeof(AppManager).Assembly) break;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                if (IsSet(f.GetValue(script))) continue;
+                object made = Make(f.FieldType, f.Name, script.transform, depth);
+                if (made != null) f.SetValue(script, made);
+            }
+        }
+    }
+
+    static object Make(Type type, string name, Transform parent, int depth)
+    {
+        if (type.IsArray && IsSceneType(type.GetElementType()))
+        {
+            Array items = Array.CreateInstance(type.GetElementType(), ArraySize);
+            for (int i = 0; i < ArraySize; i++) items.SetValue(Make(type.GetElementType(), name + i, parent, depth), i);
+            return items;
+        }
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && IsSceneType(type.GetGenericArguments()[0]))
+        {
+            IList items = (IList)Activator.CreateInstance(type);
+            for (int i = 0; i < 9; i++) items.Add(Make(type.GetGenericArguments()[0], name + i, parent, depth));
+            return items;
+        }
+        if (type == typeof(GameObject))
+        {
+            Type script;
+            if (depth < MaxDepth && scripts.TryGetValue(Key(name.Replace("Prefab", "").Replace("prefab", "")), out script) && typeof(MonoBehaviour).IsAssignableFrom(script))
+                return Prefab(script, depth + 1);
+            return Child(name, parent).gameObject;
+        }
+        if (typeof(Component).IsAssignableFrom(type) && depth < MaxDepth)
+        {
+            Type script;
+            if (!scripts.TryGetValue(Key(name), out script) || !type.IsAssignableFrom(script)) script = type;
+            if (script.IsAbstract) return null;
+            Transform child = Child(name, parent);
+            if (script == typeof(Transform)) return child;
+            Component c = child.gameObject.AddComponent(script);
+            Fill(c, depth + 1);
+            return c;
+        }
+        return null;
+    }
+
+    static bool IsSet(object value)
+    {
+        if (value is UnityEngine.Object) return (UnityEngine.Object)value;
+        if (value is IList && value.GetType().IsGenericType) return ((IList)value).Count > 0;
+        return value != null;
+    }
+
+    static bool IsSceneType(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
+
+    static Transform Child(string name, Transform parent)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent;
+        return go.transform;
+    }
+}
