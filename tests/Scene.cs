@@ -28,13 +28,14 @@ public static class Scene
         return k.EndsWith("menu") ? k.Substring(0, k.Length - 4) : k;
     }
 
-    /// <summary>A scene object carrying T, with its fields filled; it wakes once built.</summary>
-    public static T Add<T>(string name = null) where T : Component
+    /// <summary>A scene object carrying T, with its fields filled (then `edit`ed); it wakes once built.</summary>
+    public static T Add<T>(Action<T> edit = null) where T : Component
     {
-        GameObject go = new GameObject(name ?? typeof(T).Name);
+        GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
         T script = go.AddComponent<T>();
         Fill(script, 0);
+        if (edit != null) edit(script);
         go.SetActive(true);
         return script;
     }
@@ -55,14 +56,18 @@ public static class Scene
 
     static void Fill(Component script, int depth)
     {
-        for (Type t = script.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component) && t != null; t = t.BaseType)
+        Fill(script, script.GetType(), script.transform, depth);
+    }
+
+    static void Fill(object target, Type type, Transform parent, int depth)
+    {
+        for (Type t = type; t != null && t.Assembly == typeof(AppManager).Assembly; t = t.BaseType)
         {
-            if (t.Assembly != typeof(AppManager).Assembly) break;
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
-                if (IsSet(f.GetValue(script))) continue;
-                object made = Make(f.FieldType, f.Name, script.transform, depth);
-                if (made != null) f.SetValue(script, made);
+                if (IsSet(f.GetValue(target))) continue;
+                object made = Make(f.FieldType, f.Name, parent, depth);
+                if (made != null) f.SetValue(target, made);
             }
         }
     }
@@ -80,6 +85,12 @@ public static class Scene
             IList items = (IList)Activator.CreateInstance(type);
             for (int i = 0; i < 9; i++) items.Add(Make(type.GetGenericArguments()[0], name + i, parent, depth));
             return items;
+        }
+        if (IsSerializable(type) && depth < MaxDepth)
+        {
+            object data = Activator.CreateInstance(type);
+            Fill(data, type, parent, depth + 1);
+            return data;
         }
         if (type == typeof(GameObject))
         {
@@ -109,7 +120,9 @@ public static class Scene
         return value != null;
     }
 
-    static bool IsSceneType(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
+    static bool IsSceneType(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || IsSerializable(t); }
+
+    static bool IsSerializable(Type t) { return t.IsClass && t.IsSerializable && t.Assembly == typeof(AppManager).Assembly && !typeof(Component).IsAssignableFrom(t); }
 
     static Transform Child(string name, Transform parent)
     {

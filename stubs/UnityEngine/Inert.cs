@@ -1,5 +1,5 @@
-// Stand-in for Unity's drawing, physics, animation and editor types. Inert: they keep the values set on them
-// and draw, simulate or play nothing. Physics raycasts hit nothing.
+// Stand-in for Unity's drawing, animation, sound and editor types. Inert: they keep the values set on them
+// and draw or play nothing.
 using System;
 using System.Collections.Generic;
 
@@ -53,24 +53,6 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
     }
 
-    public class Collider : Component { public bool enabled { get; set; } = true; }
-    public class SphereCollider : Collider { }
-    public struct ContactPoint { public Collider otherCollider { get { return null; } } }
-    public class Collision { public ContactPoint[] contacts { get { return new ContactPoint[0]; } } }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-    }
-
-    public static class Physics
-    {
-        public static Vector3 gravity { get { return new Vector3(0f, -9.81f, 0f); } }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-    }
 
     public class Texture : Object { }
     public class RenderTexture : Texture { }
@@ -86,7 +68,6 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Shader shader { get; set; }
         public Vector2 mainTextureOffset { get; set; }
-        public Texture mainTexture { get; set; }
         public void SetFloat(string name, float value) { }
     }
 

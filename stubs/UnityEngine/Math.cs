@@ -338,12 +338,6 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) : this() { this.origin = origin; this.direction = direction; }
     }
 
-    public struct RaycastHit
-    {
-        public Vector3 point { get; set; }
-        public Transform transform { get; set; }
-    }
-
     public struct LayerMask
     {
         static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };

@@ -87,6 +87,7 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
+        internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         bool activeSelf = true;
         internal bool awakened;
@@ -100,6 +101,7 @@ namespace UnityEngine
             tr.go = this;
             components.Add(tr);
             awakened = true;
+            all.Add(this);
         }
 
         public Transform transform { get { return tr; } }
@@ -253,6 +255,7 @@ namespace UnityEngine
             foreach (Component c in components.ToArray()) c.DestroyComponent();
             destroyed = true;
             tr.SetParentInternal(null);
+            all.Remove(this);
         }
     }
 

@@ -27,6 +27,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live)
                 if (b.running && !b.started && !b.destroyed) { b.started = true; b.Call("Start", null); }
             foreach (MonoBehaviour b in live) if (b.running && b.started && !b.destroyed) b.Call("FixedUpdate", null);
+            Physics.Step(Time.deltaTime);
             foreach (MonoBehaviour b in live) if (b.running && b.started && !b.destroyed) b.Call("Update", null);
             foreach (MonoBehaviour b in live)
                 if (b.running && !b.destroyed)
@@ -52,11 +53,19 @@ namespace UnityEngine
             co.owner.coroutines.Remove(co);
         }
 
+        // The root transforms of the live objects (objects without a parent).
+        internal static IEnumerable<Transform> Roots()
+        {
+            foreach (GameObject go in GameObject.all)
+                if (go && go.transform.parent == null) yield return go.transform;
+        }
+
         // Destroys every object of the current world and restarts the clock (a fresh player).
         public static void Reset()
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
-                if (b.gameObject != null && b.gameObject) Object.DestroyImmediate(b.gameObject);
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go) Object.DestroyImmediate(go);
+            GameObject.all.Clear();
             behaviours.Clear();
             pendingDestroy.Clear();
             Time.Reset();

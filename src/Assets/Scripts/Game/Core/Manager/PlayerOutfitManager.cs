@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Holds the scene's players and dresses the two teams: the batting side (batter and runners)
-/// in one uniform, the fielding side (pitcher and fielders) in the other.
+/// Holds the scene's players and outfits them: each gets a body, a cap (the catcher his mask), a glove and numbers.
+/// Dresses the two teams: the batting side (batter and runners) in one uniform, the fielding side in the other.
 /// </summary>
 public class PlayerOutfitManager : MonoInstance<PlayerOutfitManager>
 {
@@ -13,6 +14,35 @@ public class PlayerOutfitManager : MonoInstance<PlayerOutfitManager>
     public Runner FirstBaseRunner;
     public Runner SecondBaseRunner;
     public Runner ThirdBaseRunner;
+
+    public PlayerModelInfo playerModel;
+    public GameObject cap;
+    public GameObject catcherHat;
+    public GameObject glove;
+    public GameObject bigNumber;
+    public GameObject smallNumber;
+
+    public override void Awake()
+    {
+        base.Awake();
+        foreach (Player player in AllPlayers())
+        {
+            player.SetBodyType((PlayerModelInfo)Instantiate(playerModel));
+            if (IsCatcher(player))
+            {
+                player.SetCatcherHat((GameObject)Instantiate(catcherHat));
+            }
+            else
+            {
+                player.SetCap((GameObject)Instantiate(cap));
+            }
+            if (!(player is Runner))
+            {
+                player.SetGlove((GameObject)Instantiate(glove));
+            }
+            player.SetNum((GameObject)Instantiate(bigNumber), (GameObject)Instantiate(smallNumber));
+        }
+    }
 
     void Start()
     {
@@ -44,16 +74,12 @@ public class PlayerOutfitManager : MonoInstance<PlayerOutfitManager>
     /// </summary>
     public void TransitionClothes(int uniformA, int uniformB, bool isPlayDoorBell)
     {
-        Texture batting = UniformTexture(uniformA);
-        Texture fielding = UniformTexture(uniformB);
-        Dress(Batter, batting);
-        Dress(FirstBaseRunner, batting);
-        Dress(SecondBaseRunner, batting);
-        Dress(ThirdBaseRunner, batting);
-        Dress(Pitcher, fielding);
-        foreach (Player player in DefendingPlayers)
+        foreach (Player player in AllPlayers())
         {
-            Dress(player, fielding);
+            int uniform = player is Runner ? uniformA : uniformB;
+            int artId = AppManager.instance.StorageManager.UniformDataList.GetArtId(uniform);
+            player.ChangeMaterial(Resources.Load("Uniform/cap" + artId) as Material, Resources.Load("Uniform/uniform" + artId) as Material,
+                Resources.Load("Uniform/number" + artId) as Material, IsCatcher(player));
         }
         if (isPlayDoorBell)
         {
@@ -61,28 +87,14 @@ public class PlayerOutfitManager : MonoInstance<PlayerOutfitManager>
         }
     }
 
-    private Texture UniformTexture(int uniformId)
+    private bool IsCatcher(Player player)
     {
-        return Resources.Load("Clothes/" + AppManager.instance.StorageManager.UniformDataList.GetArtId(uniformId)) as Texture;
-    }
-
-    private void Dress(Player player, Texture uniform)
-    {
-        if (player != null)
-        {
-            player.ModelInfo.MeshesForUniform.material.mainTexture = uniform;
-        }
+        return DefendingPlayers.IndexOf(player) == (int)FieldingManager.DefensePosition.Catcher;
     }
 
     private List<Player> AllPlayers()
     {
-        List<Player> players = new List<Player>(DefendingPlayers);
-        players.Add(Batter);
-        players.Add(Pitcher);
-        players.Add(FirstBaseRunner);
-        players.Add(SecondBaseRunner);
-        players.Add(ThirdBaseRunner);
-        players.RemoveAll(p => p == null);
-        return players;
+        List<Player> players = new List<Player>(DefendingPlayers) { Batter, Pitcher, FirstBaseRunner, SecondBaseRunner, ThirdBaseRunner };
+        return players.Where(p => p != null).Distinct().ToList();
     }
 }

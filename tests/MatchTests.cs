@@ -1,0 +1,272 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The match scene ("main"): its singletons, built as the scene holds them.
+/// </summary>
+public static class MatchScene
+{
+    public static GameControl Build()
+    {
+        AddGround();
+        Scene.Add<BaseballSim>();
+        Scene.Add<FieldingManager>(f =>
+        {
+            // The fielding manager takes its players from the outfit manager.
+            f.Batter = null; f.Pitcher = null; f.defendingPlayers = null;
+            f.FirstBaseRunner = f.SecondBaseRunner = f.ThirdBaseRunner = null;
+            f.Ball.gameObject.AddComponent<TrailRenderer>();
+        });
+        AddPlayers();
+        Scene.Add<CameraManager>(c => { c.gameObject.AddComponent<Camera>(); c.gameObject.AddComponent<Animation>(); });
+        Scene.Add<UIPlaying>(u =>
+        {
+            foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
+            {
+                mark.transform.parent = u.dialogGame.containerBase.transform;
+                mark.AddComponent<UILabel>();
+            }
+            u.dialogGame.containerBase.SetActive(false);
+            foreach (GameObject button in new[] { u.dialogGame.spriteBg, u.dialogGame.spritePickOff, u.dialogGame.buttonPause }.Concat(u.dialogGame.buttonPitch))
+            {
+                button.AddComponent<UIButton>();
+                button.AddComponent<ButtonClickListener>();
+                new GameObject("Label").AddComponent<UILabel>().transform.parent = button.transform;
+            }
+            Transform pitches = new GameObject("Pitches").transform;
+            pitches.parent = u.dialogGame.transform;
+            foreach (GameObject button in u.dialogGame.buttonPitch) button.transform.parent = pitches;
+            u.dialogGame.spriteStar.AddComponent<TweenScale>();
+            u.dialogGame.spriteStar.AddComponent<TweenRotation>();
+            u.dialogGame.tutorialsPlaceHand.AddComponent<TweenScale>();
+            u.dialogGame.tutorialsPlaceHand.AddComponent<TweenPosition>();
+            u.dialogGame.spriteBoxInThrow.AddComponent<ButtonDrag>();
+        });
+        Scene.Add<GameplayManager>(g => g.testMesh = null);
+        Scene.Add<GameScene>();
+        return Scene.Add<GameControl>();
+    }
+
+    /// <summary>The field's ground collider.</summary>
+    public static void AddGround()
+    {
+        GameObject ground = new GameObject("Ground");
+        ground.layer = LayerMask.NameToLayer("CollisionGround");
+        BoxCollider box = ground.AddComponent<BoxCollider>();
+        box.center = new Vector3(0f, -0.5f, 0f);
+        box.size = new Vector3(1000f, 1f, 1000f);
+    }
+
+    /// <summary>The players, with the models and bats of the scene.</summary>
+    public static PlayerOutfitManager AddPlayers()
+    {
+        return Scene.Add<PlayerOutfitManager>(o =>
+        {
+            o.bigNumber.AddComponent<MeshRenderer>();
+            o.smallNumber.AddComponent<MeshRenderer>();
+            o.cap.AddComponent<MeshRenderer>();
+            o.DefendingPlayers[0] = o.Pitcher;
+            for (int i = 0; i < o.DefendingPlayers.Count; i++) o.DefendingPlayers[i].iFieldingIndex = i;
+            foreach (Batter.BatterData data in o.Batter.batters)
+            {
+                data.bat.swingTime = 0.4f;
+                data.bat.startAngle = -90f;
+                data.bat.endAngle = 180f;
+                data.bat.angleCurve = new AnimationCurve();
+                data.bat.angleCurve.AddKey(0f, 0f);
+                data.bat.angleCurve.AddKey(1f, 1f);
+            }
+        });
+    }
+
+    /// <summary>The batter challenge's scene.</summary>
+    public static HitChallenge BuildChallenge()
+    {
+        AddGround();
+        Scene.Add<BaseballSim>();
+        AddPlayers();
+        Scene.Add<CameraManager>(c => { c.gameObject.AddComponent<Camera>(); c.gameObject.AddComponent<Animation>(); });
+        Scene.Add<UIPlaying>(u =>
+        {
+            foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
+                mark.SetActive(false);
+        });
+        return Scene.Add<HitChallenge>(h => { h.Batter = null; h.Pitcher = null; h.Ball.gameObject.AddComponent<TrailRenderer>(); });
+    }
+
+    /// <summary>A tap on the field, as NGUI reports it.</summary>
+    public static void Tap()
+    {
+        UIPlaying.instance.dialogGame.spriteBg.SendMessage("OnClick");
+    }
+
+    public static StateID State(GameControl control)
+    {
+        FieldInfo fsm = typeof(GameControl).GetField("fsm", BindingFlags.NonPublic | BindingFlags.Instance);
+        return ((FSMSystem)fsm.GetValue(control)).CurrentState.stateID;
+    }
+
+    /// <summary>
+    /// Plays frames as a player would, until the state is reached: taps to start, takes each dialog's main button,
+    /// follows the tutorial's hints, picks the first pitch, aims and releases it, and swings at each pitch.
+    /// </summary>
+    public static List<StateID> PlayUntil(GameControl control, StateID target, int maxFrames = 20000)
+    {
+        List<StateID> walked = new List<StateID>();
+        DialogGame ui = UIPlaying.instance.dialogGame;
+        for (int i = 0; i < maxFrames && (walked.Count == 0 || walked.Last() != target); i++)
+        {
+            PlayerLoop.Frame(1f / 30f);
+            Record(control, walked);
+            if (i % 5 != 0) continue;
+            if (GameplayManager.Instance.showStart) Tap();
+            else if (ui.tutorialsWarmUp.active) GameplayManager.Instance.ShowBatterInfo();
+            else if (ui.tutorialsStrikeOpponent.active) { ui.tutorialsStrikeOpponent.SetActiveRecursively(false); GameplayManager.Instance.ShowPitcherInfo(); }
+            else if (ui.tutorialsTapHit.active) GameplayManager.Instance.TutorialsHit();
+            else if (ui.tutorialsBatBall.active) GameplayManager.Instance.TutorialsBall();
+            else if (ui.tutorialsStrikeZone.active) GameplayManager.Instance.TutorialsStrikeZone();
+            else if (Dialog<DialogBatterInfo>() != null) Dialog<DialogBatterInfo>().HitAction();
+            else if (Dialog<DialogPitcherInfo>() != null) Dialog<DialogPitcherInfo>().ThrowAction();
+            else if (Dialog<DialogEndOfInning>() != null) Dialog<DialogEndOfInning>().PlayAction();
+            else if (ui.buttonPitch[0].transform.parent.gameObject.active && ui.buttonPitch[0].active) ui.buttonPitch[0].SendMessage("OnClick");
+            else if (ui.spritePress.active) ui.spriteBoxInThrow.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
+            else Tap();
+            Record(control, walked);
+        }
+        return walked;
+    }
+
+    static void Record(GameControl control, List<StateID> walked)
+    {
+        if (walked.Count == 0 || State(control) != walked.Last()) walked.Add(State(control));
+    }
+
+    static T Dialog<T>() where T : Component
+    {
+        return UIPlaying.instance.popupsRoot.GetComponentInChildren<T>();
+    }
+}
+
+public class MatchTests : GameTest
+{
+    static GameData UserBatsFirst(AppManager app)
+    {
+        RosterData opponent = app.StorageManager.GetRosterData(1);
+        return app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.one, opponent, app.StoreManager.myTeamData.rosterData);
+    }
+
+    [Fact]
+    public void APitchWalksFromReadyThroughThePitchAndBackToReady()
+    {
+        AppManager app = Boot();
+        GameData game = UserBatsFirst(app);
+        GameControl control = MatchScene.Build();
+
+        List<StateID> walked = MatchScene.PlayUntil(control, StateID.FinishState);
+        walked.AddRange(MatchScene.PlayUntil(control, StateID.ReadyState).Skip(1));
+
+        Assert.Equal(new[] { StateID.ReadyState, StateID.ShowBatterInfo, StateID.ThrowBallState, StateID.BallInTheAirState }, walked.Take(4));
+        Assert.Contains(walked[4], new[] { StateID.PostPitch, StateID.HitInAirState, StateID.HitByPitch });
+        Assert.Equal(StateID.ReadyState, walked.Last());
+        ScoreboardData board = game.Scoreboard;
+        Assert.True(board.Balls + board.Strikes + board.Outs > 0 || board.PlayerOnFirst != -1 || board.VisitingTeamScore > 0);
+        Assert.Equal(1, game.HomeTeam.pitchesNum);
+    }
+
+    [Fact]
+    public void TheLastOutEndsTheGameAndCountsItInTheTeamsAndPlayersStats()
+    {
+        AppManager app = Boot();
+        GameData game = UserBatsFirst(app);
+        game.Scoreboard.Outs = 2;
+        game.Scoreboard.HomeTeamScore = 30;
+        GameControl control = MatchScene.Build();
+
+        MatchScene.PlayUntil(control, StateID.ShowEndOfGame);
+        PlayerLoop.Run(120);
+
+        MyStatsData stats = app.StoreManager.myTeamData.statsData;
+        Assert.Equal(1, stats.allGame[0]);
+        Assert.Equal(1, stats.quickGame[0]);
+        Assert.Equal(0, stats.quickGame[1]);
+        int batter = game.VisitingTeam.BattingOrder[0];
+        Assert.True(stats.playerStats.Get(batter, EStats.AtBats) + stats.playerStats.Get(batter, EStats.Walks) > 0);
+        Assert.True(stats.team.Get(EStats.GamesPlayed) > 0);
+        Assert.Null(app.StoreManager.gameDataList.GetByID("QuickGame"));
+    }
+}
+
+public class MatchRuleTests : GameTest
+{
+    [Fact]
+    public void ANewGameStartsTheFirstRestedStarterAndBatsTheNineStartersOnceEach()
+    {
+        AppManager app = Boot();
+        RosterData mine = app.StoreManager.myTeamData.rosterData;
+        RosterData opponent = app.StorageManager.GetRosterData(5);
+        app.StoreManager.myTeamData.rotationData.Set(mine.SP1, EMatchType.QuickGame);
+
+        GameData quick = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.three, mine, opponent);
+        GameData league = app.GameManger.CreateGame(EMatchType.LeagueGame, EMatchInnings.three, mine, opponent);
+
+        Assert.Equal(mine.SP2, quick.HomeTeam.Pitcher);
+        Assert.Equal(opponent.SP2, quick.VisitingTeam.Pitcher);
+        Assert.Equal(mine.SP1, league.HomeTeam.Pitcher);
+        int[] starters = { mine.Catcher, mine.FirstBase, mine.SecondBase, mine.ThirdBase, mine.Shortstop, mine.LeftField, mine.CenterField, mine.RightField, mine.DesignatedHitter };
+        Assert.Equal(starters.OrderBy(id => id), quick.HomeTeam.BattingOrder.OrderBy(id => id));
+        Assert.Equal(EInningHalf.Top, quick.Scoreboard.InningHalf);
+        Assert.Equal(app.GetVitality(mine.SP2), quick.HomeTeam.CurrentPitcherVitality);
+    }
+
+    [Fact]
+    public void TheHitChanceGrowsWithTheBatterAndTheHittingCoachAndFallsWithThePitchingCoach()
+    {
+        AppManager app = Boot();
+        GameData game = app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.three, app.StorageManager.GetRosterData(5), app.StorageManager.GetRosterData(5));
+        BaseballSim sim = Scene.Add<BaseballSim>();
+        Scene.Add<GameplayManager>().gameStyle = EGameStyle.ThrowBall;
+        PlayerData pitcher = app.StorageManager.GetPlayerByID(game.HomeTeam.Pitcher);
+        PlayerData weak = app.StorageManager.BatterDataList.Players.First(p => p.OverallRating == 1 && p.Handedness == EHandedness.Right);
+        PlayerData strong = app.StorageManager.BatterDataList.Players.First(p => p.OverallRating == 10 && p.Handedness == EHandedness.Right);
+
+        float baseline = sim.ComputeHitChanceGivenPitcherBatter(pitcher, weak);
+        Assert.True(sim.ComputeHitChanceGivenPitcherBatter(pitcher, strong) > baseline);
+        game.VisitingTeam.RosterData.HittingCoach = 5;
+        Assert.Equal(baseline + 5 * BaseballSim.BATTING_AVERAGE_HITTING_COACH_UPGRADE_INCREASE, sim.ComputeHitChanceGivenPitcherBatter(pitcher, weak), 4);
+        game.HomeTeam.RosterData.PitchingCoach = 5;
+        Assert.Equal(baseline, sim.ComputeHitChanceGivenPitcherBatter(pitcher, weak), 4);
+    }
+}
+
+public class TutorialTests : GameTest
+{
+    [Fact]
+    public void TheTutorialMatchBatsThreePitchesThenPitchesOneAndEndsWithItsReward()
+    {
+        AppManager app = Boot();
+        Scene.Add<DialogSetting>().TutorialsClick();
+        Assert.Equal("loading", Application.loadedLevelName);
+        new GameObject("Loading").AddComponent<Loading>();
+        PlayerLoop.Run(1);
+        Assert.Equal("main", Application.loadedLevelName);
+
+        GameControl control = MatchScene.Build();
+        List<StateID> walked = MatchScene.PlayUntil(control, StateID.ShowEndOfTutorials);
+
+        Assert.Equal(StateID.ShowEndOfTutorials, walked.Last());
+        Assert.Equal(StateID.ShowBatterInfo, walked[1]);
+        Assert.Contains(StateID.ShowPitcherInfo, walked);
+        Assert.Equal(EInningHalf.Bottom, app.ActiveGame.Scoreboard.InningHalf);
+        Assert.Equal(1, app.ActiveGame.PitchingTeam.pitchesNum);
+        Assert.True(app.StoreManager.myTeamData.tutorialsData.firstPlay);
+        Assert.Equal(1, app.StoreManager.myTeamData.draftNum[1]);
+
+        GameplayManager.Instance.TutorialsEnd();
+        Assert.False(app.isTutorials);
+        Assert.Equal(0, GlobeData.nextScene);
+        Assert.Equal(1, GlobeData.nextMenu);
+    }
+}
