@@ -99,7 +99,7 @@ public static class Scene
                 return Prefab(script, depth + 1);
             return Child(name, parent).gameObject;
         }
-        if (typeof(Component).IsAssignableFrom(type) && depth < MaxDepth)
+        if (typeof(Component).IsAssignableFrom(type) && depth < MaxDepth && !IsSingleton(type))
         {
             Type script;
             if (!scripts.TryGetValue(Key(name), out script) || !type.IsAssignableFrom(script)) script = type;
@@ -111,6 +111,12 @@ public static class Scene
             return c;
         }
         return null;
+    }
+
+    // A scene's one-of-a-kind managers are found through their instance, not copied into every script that names them.
+    static bool IsSingleton(Type t)
+    {
+        return t.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Any(f => f.FieldType == t);
     }
 
     static bool IsSet(object value)

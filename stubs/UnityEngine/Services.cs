@@ -10,25 +10,26 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         static float scale = 1f;
 
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float fixedTime { get { return time; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
-        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+        // The player's own clock: the frames' lengths, whatever the time scale.
+        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return scale; } set { scale = value; } }
 
         internal static void Advance(float dt)
         {
             frameCount++;
+            realtimeSinceStartup += dt;
             deltaTime = dt * scale;
             time += deltaTime;
         }
 
-        internal static void Reset() { deltaTime = 0f; time = 0f; scale = 1f; }
+        internal static void Reset() { deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; scale = 1f; }
     }
 
     public static class Random
