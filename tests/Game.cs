@@ -16,6 +16,8 @@ public abstract class GameTest : IDisposable
     {
         PlayerLoop.Reset();
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+        GlobeData.nextScene = GlobeData.nextMenu = 0;
+        GlobeData.isFirst = true;
     }
 
     /// <summary>Starts the game as the player does: the boot scene with AppManager, a few frames.</summary>

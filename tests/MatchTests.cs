@@ -18,10 +18,9 @@ public static class MatchScene
             // The fielding manager takes its players from the outfit manager.
             f.Batter = null; f.Pitcher = null; f.defendingPlayers = null;
             f.FirstBaseRunner = f.SecondBaseRunner = f.ThirdBaseRunner = null;
-            f.Ball.gameObject.AddComponent<TrailRenderer>();
         });
         AddPlayers();
-        Scene.Add<CameraManager>(c => { c.gameObject.AddComponent<Camera>(); c.gameObject.AddComponent<Animation>(); });
+        Scene.Add<CameraManager>();
         Scene.Add<UIPlaying>(u =>
         {
             foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
@@ -88,13 +87,13 @@ public static class MatchScene
         AddGround();
         Scene.Add<BaseballSim>();
         AddPlayers();
-        Scene.Add<CameraManager>(c => { c.gameObject.AddComponent<Camera>(); c.gameObject.AddComponent<Animation>(); });
+        Scene.Add<CameraManager>();
         Scene.Add<UIPlaying>(u =>
         {
             foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
                 mark.SetActive(false);
         });
-        return Scene.Add<HitChallenge>(h => { h.Batter = null; h.Pitcher = null; h.Ball.gameObject.AddComponent<TrailRenderer>(); });
+        return Scene.Add<HitChallenge>(h => { h.Batter = null; h.Pitcher = null; });
     }
 
     /// <summary>A tap on the field, as NGUI reports it.</summary>

@@ -9,7 +9,13 @@ public static class MenuScene
     public static ShellManager Open()
     {
         Scene.Add<TutorialsManager>();
-        ShellManager shell = Scene.Add<ShellManager>();
+        ShellManager shell = Scene.Add<ShellManager>(s => s.allMenu = new[]
+        {
+            s.levelUpMenu, s.rewardMenu, s.newSeasonMenu, s.resultMenu, s.topMenu, s.sideMenu, s.kickMenu, s.mainMenu,
+            s.readyMenu, s.cupMenu, s.seasonMenu, s.teamBatterMenu, s.teamPitcherMenu, s.teamUpgradeMenu, s.teamUniformMenu,
+            s.storeFreeAgentsMenu, s.storeDraftMenu, s.storeBoostsMenu, s.storeUpgradeMenu, s.storeUniformMenu,
+            s.statsAchievement, s.statsTeams, s.statsBatters, s.statsPitchers
+        });
         Wait();
         return shell;
     }

@@ -22,10 +22,61 @@ public static class Scene
 
     static GameObject prefabs;
 
+    // Prefabs whose script the field's name does not tell: the script the game takes from each copy.
+    static readonly Dictionary<string, Type> prefabScripts = new Dictionary<string, Type>
+    {
+        { "DialogDailyBonus.dailyItem", typeof(DailyRewardItem) },
+        { "DialogPlayerInfo.dataPrefab", typeof(StatsTeamItem) },
+        { "DialogSwapPlayer.rosterItemPrefab", typeof(PlayerSwapItem) },
+        { "DialogSwapPlayer.rosterTitlePrefab", typeof(TeamRosterSectionTitleItem) },
+        { "ShellManager.dialogRate", typeof(DialogRequest) },
+        { "StatsAchievementsMenu.achCollectAllItemPrefab", typeof(AchievementCollectAll) },
+        { "StatsAchievementsMenu.achievementItemSlimPrefab", typeof(AchievementItem) },
+        { "StatsAchievementsMenu.draftPicksHeaderPrefab", typeof(RankTitle) },
+        { "StatsBatterMenu.statsPlayerLeftRowHeaderItem", typeof(RankTitle) },
+        { "StatsBatterMenu.statsPlayerLeftRowItem", typeof(RankTitle) },
+        { "StatsBatterMenu.statsPlayerRightRowHeaderItem", typeof(RankTitle) },
+        { "StatsBatterMenu.statsPlayerRightRowItem", typeof(RankTitle) },
+        { "StatsPitcherMenu.statsPlayerLeftRowHeaderItem", typeof(RankTitle) },
+        { "StatsPitcherMenu.statsPlayerLeftRowItem", typeof(RankTitle) },
+        { "StatsPitcherMenu.statsPlayerRightRowHeaderItem", typeof(RankTitle) },
+        { "StatsPitcherMenu.statsPlayerRightRowItem", typeof(RankTitle) },
+        { "StatsTeamMenu.dataPrefab", typeof(StatsTeamItem) },
+        { "StatsTeamMenu.titlePrefab", typeof(RankTitle) },
+        { "StoreBoostsMenu.titlePrefab", typeof(TeamRosterSectionTitleItem) },
+        { "StoreFreeAgentsMenu.titilePrefab", typeof(TeamRosterSectionTitleItem) },
+        { "StoreBoostsMenu.boostsPrefab", typeof(StoreBoostsItem) },
+        { "StoreDraftMenu.draftPrefab", typeof(DraftItem) },
+        { "StoreDraftMenu.tradePrefab", typeof(TradeItem) },
+        { "StoreFreeAgentsMenu.playerPrefab", typeof(FreePlayerItem) },
+        { "TeamMenu.rosterItemPrefab", typeof(TeamRosterItem) },
+        { "TeamMenu.rosterTitlePrefab", typeof(TeamRosterSectionTitleItem) },
+        { "TeamUniformMenu.batPrefab", typeof(BatItem) },
+        { "TeamUniformMenu.uniformPrefab", typeof(UniformItem) },
+        { "TeamUpgradesMenu.TitleItemPrefab", typeof(TeamRosterSectionTitleItem) },
+    };
+
     static string Key(string name)
     {
         string k = name.ToLowerInvariant().Replace("s", "");
         return k.EndsWith("menu") ? k.Substring(0, k.Length - 4) : k;
+    }
+
+    // Components that a script finds on its own object, as its prefab carries them.
+    static readonly Dictionary<Type, Type[]> companions = new Dictionary<Type, Type[]>
+    {
+        { typeof(UniformItem), new[] { typeof(UITexture) } },
+        { typeof(BatItem), new[] { typeof(UITexture) } },
+        { typeof(CameraManager), new[] { typeof(Camera), typeof(Animation) } },
+        { typeof(Ball), new[] { typeof(TrailRenderer) } },
+    };
+
+    static Component AddScript(GameObject go, Type script)
+    {
+        Type[] with;
+        if (companions.TryGetValue(script, out with))
+            foreach (Type c in with) go.AddComponent(c);
+        return go.AddComponent(script);
     }
 
     /// <summary>A scene object carrying T, with its fields filled (then `edit`ed); it wakes once built.</summary>
@@ -33,7 +84,7 @@ public static class Scene
     {
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
-        T script = go.AddComponent<T>();
+        T script = (T)AddScript(go, typeof(T));
         Fill(script, 0);
         if (edit != null) edit(script);
         go.SetActive(true);
@@ -50,7 +101,7 @@ public static class Scene
         }
         GameObject go = new GameObject(script.Name);
         go.transform.parent = prefabs.transform;
-        Fill((Component)go.AddComponent(script), depth);
+        Fill(AddScript(go, script), depth);
         return go;
     }
 
@@ -66,13 +117,13 @@ public static class Scene
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
                 if (IsSet(f.GetValue(target))) continue;
-                object made = Make(f.FieldType, f.Name, parent, depth);
+                object made = Make(f.FieldType, f.Name, parent, depth, t.Name + "." + f.Name);
                 if (made != null) f.SetValue(target, made);
             }
         }
     }
 
-    static object Make(Type type, string name, Transform parent, int depth)
+    static object Make(Type type, string name, Transform parent, int depth, string field = "")
     {
         if (type.IsArray && IsSceneType(type.GetElementType()))
         {
@@ -95,7 +146,8 @@ public static class Scene
         if (type == typeof(GameObject))
         {
             Type script;
-            if (depth < MaxDepth && scripts.TryGetValue(Key(name.Replace("Prefab", "").Replace("prefab", "")), out script) && typeof(MonoBehaviour).IsAssignableFrom(script))
+            if (depth < MaxDepth && (prefabScripts.TryGetValue(field, out script) ||
+                scripts.TryGetValue(Key(name.Replace("Prefab", "").Replace("prefab", "")), out script) && typeof(MonoBehaviour).IsAssignableFrom(script)))
                 return Prefab(script, depth + 1);
             return Child(name, parent).gameObject;
         }
@@ -106,7 +158,7 @@ public static class Scene
             if (script.IsAbstract) return null;
             Transform child = Child(name, parent);
             if (script == typeof(Transform)) return child;
-            Component c = child.gameObject.AddComponent(script);
+            Component c = AddScript(child.gameObject, script);
             Fill(c, depth + 1);
             return c;
         }
