@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -8,7 +9,12 @@ public static class MenuScene
     /// <summary>Opens the menu scene and lets its first page come in.</summary>
     public static ShellManager Open()
     {
-        Scene.Add<TutorialsManager>();
+        Scene.Add<TutorialsManager>(t =>
+        {
+            // The hints are hidden until a tutorial shows them.
+            foreach (GameObject hint in new[] { t.bg, t.handMenu, t.handDraft, t.handStats, t.handDaily, t.handField, t.handCup, t.handChallenge, t.draftItem, t.seasonItem, t.heatWarpItem }.Concat(t.firstMain).Concat(t.firstSeason))
+                hint.SetActive(false);
+        });
         ShellManager shell = Scene.Add<ShellManager>(s => s.allMenu = new[]
         {
             s.levelUpMenu, s.rewardMenu, s.newSeasonMenu, s.resultMenu, s.topMenu, s.sideMenu, s.kickMenu, s.mainMenu,

@@ -26,3 +26,45 @@ public class MenuTests : GameTest
         Assert.Same(MenuScene.Open().resultMenu, ShellManager.instance.activeMenu);
     }
 }
+
+public class QuickGameTests : GameTest
+{
+    [Fact]
+    public void AQuickGameGoesFromTheReadyPageToTheMatchAndBackToTheKickPageWithItsResult()
+    {
+        AppManager app = Boot();
+        app.StoreManager.myTeamData.tutorialsData.firstMain = true;
+        ShellManager shell = MenuScene.Open();
+        ((KickMenu)shell.kickMenu).QuickGameAction();
+        Assert.Same(shell.readyMenu, shell.activeMenu);
+        ((ReadyMenu)shell.readyMenu).PlayAciton();
+        GameData game = app.ActiveGame;
+        Assert.Same(game, app.StoreManager.gameDataList.GetByID("QuickGame"));
+
+        LoadScene("loading");
+        Assert.Equal("main", Application.loadedLevelName);
+        game.Scoreboard.Outs = 2;
+        game.Scoreboard.HomeTeamScore = 30;
+        game.MatchInnings = EMatchInnings.one;
+        GameControl control = MatchScene.Build();
+        MatchScene.PlayUntil(control, StateID.ShowEndOfGame);
+        PlayerLoop.Run(120);
+        UIPlaying.instance.popupsRoot.GetComponentInChildren<DialogEndOfGame>().MenuAction();
+
+        LoadScene("loading");
+        Assert.Equal("menu", Application.loadedLevelName);
+        shell = MenuScene.Open();
+        Assert.Same(shell.kickMenu, shell.activeMenu);
+        Assert.Null(app.StoreManager.gameDataList.GetByID("QuickGame"));
+        Assert.Equal(1, app.StoreManager.myTeamData.statsData.quickGame[0]);
+    }
+
+    /// <summary>Lets the engine load the scene the game asked for: the loading scene carries its script.</summary>
+    static void LoadScene(string name)
+    {
+        Assert.Equal(name, Application.loadedLevelName);
+        PlayerLoop.Run(1);
+        new GameObject("Loading").AddComponent<Loading>();
+        PlayerLoop.Run(2);
+    }
+}

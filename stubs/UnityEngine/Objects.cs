@@ -82,12 +82,17 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
+            if (go != null) go.keepOnLoad = true;
+        }
     }
 
     public sealed class GameObject : Object
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
+        internal bool keepOnLoad;
         internal readonly List<Component> components = new List<Component>();
         bool activeSelf = true;
         internal bool awakened;

@@ -70,8 +70,14 @@ namespace UnityEngine
             }
         }
 
-        // No scenes ship with the scripts: loading a level names it as the loaded one.
-        public static void LoadLevel(string name) { loadedLevelName = name; }
+        // No scenes ship with the scripts: loading a level names it as the loaded one and, at the end of the frame,
+        // destroys the objects of the scene it leaves (all but those kept by DontDestroyOnLoad).
+        public static void LoadLevel(string name)
+        {
+            loadedLevelName = name;
+            foreach (GameObject go in GameObject.all)
+                if (go.transform.parent == null && !go.keepOnLoad) Object.Destroy(go);
+        }
         public static void Quit() { quitRequested = true; }
     }
 
