@@ -130,6 +130,8 @@ public static class MatchScene
             else if (Dialog<DialogBatterInfo>() != null) Dialog<DialogBatterInfo>().HitAction();
             else if (Dialog<DialogPitcherInfo>() != null) Dialog<DialogPitcherInfo>().ThrowAction();
             else if (Dialog<DialogEndOfInning>() != null) Dialog<DialogEndOfInning>().PlayAction();
+            else if (Dialog<DialogGoExtraBase>() != null) Dialog<DialogGoExtraBase>().GoAction();
+            else if (Dialog<DialogChange>() != null) Dialog<DialogChange>().BackAction();
             else if (ui.buttonPitch[0].transform.parent.gameObject.active && ui.buttonPitch[0].active) ui.buttonPitch[0].SendMessage("OnClick");
             else if (ui.spritePress.active) ui.spriteBoxInThrow.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
             else Tap();

@@ -68,3 +68,44 @@ public class QuickGameTests : GameTest
         PlayerLoop.Run(2);
     }
 }
+
+public class SeasonTests : GameTest
+{
+    /// <summary>Auto-plays the game the ready page offers and takes the end-of-game dialog's button.</summary>
+    internal static void AutoPlay(ShellManager shell)
+    {
+        ((ReadyMenu)shell.readyMenu).AutoAction();
+        MenuScene.Wait();
+        MenuScene.Dialog<DialogEndOfGame>().MenuAction();
+        MenuScene.Wait();
+    }
+
+    [Fact]
+    public void AShortSeasonPlayedToItsEndGivesARankAndAResultWithItsReward()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        team.autoPlayNum = 20;
+        ShellManager shell = MenuScene.Open();
+        ((KickMenu)shell.kickMenu).SeasonAction();
+        MenuScene.Wait();
+        ((NewSeasonMenu)shell.newSeasonMenu).ShortSeason();
+        MenuScene.Wait();
+        Assert.Equal(SeasonType.SHORT, team.seasonData.type);
+
+        for (int game = 1; game <= 8; game++)
+        {
+            Assert.Equal(game, team.seasonData.gameNum);
+            shell.SeasonGameReadyPressed();
+            MenuScene.Wait();
+            AutoPlay(shell);
+        }
+
+        Assert.Equal(8, team.statsData.season[0]);
+        MatchResultData result = team.matchResult;
+        Assert.Equal(0, result.type);
+        Assert.InRange(result.rank, 1, 18);
+        Assert.Same(shell.resultMenu, shell.activeMenu);
+    }
+}

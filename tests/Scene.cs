@@ -71,6 +71,20 @@ public static class Scene
         { typeof(Ball), new[] { typeof(TrailRenderer) } },
     };
 
+    // Scene objects (GameObject fields) and the components the scripts take from them.
+    static readonly Dictionary<string, Type[]> parts = new Dictionary<string, Type[]>
+    {
+        { "DialogPurchase.buttonBuy", new[] { typeof(MoneyItem) } },
+        { "DialogTeamManager.bat", new[] { typeof(UITexture) } },
+        { "LevelUpMenu.bat", new[] { typeof(UITexture) } },
+        { "LevelUpMenu.competeObj", new[] { typeof(TweenScale) } },
+        { "LevelUpMenu.lineObj", new[] { typeof(TweenPosition) } },
+        { "LevelUpMenu.yellowLight", new[] { typeof(TweenAlpha) } },
+        { "ReadyMenu.autoOwn", new[] { typeof(UILabel) } },
+        { "ReadyMenu.iceOwn", new[] { typeof(UILabel) } },
+        { "RewardMenu.bat", new[] { typeof(UITexture) } },
+    };
+
     static Component AddScript(GameObject go, Type script)
     {
         Type[] with;
@@ -128,7 +142,7 @@ public static class Scene
         if (type.IsArray && IsSceneType(type.GetElementType()))
         {
             Array items = Array.CreateInstance(type.GetElementType(), ArraySize);
-            for (int i = 0; i < ArraySize; i++) items.SetValue(Make(type.GetElementType(), name + i, parent, depth), i);
+            for (int i = 0; i < ArraySize; i++) items.SetValue(Make(type.GetElementType(), name + i, parent, depth, field), i);
             return items;
         }
         if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && IsSceneType(type.GetGenericArguments()[0]))
@@ -149,7 +163,11 @@ public static class Scene
             if (depth < MaxDepth && (prefabScripts.TryGetValue(field, out script) ||
                 scripts.TryGetValue(Key(name.Replace("Prefab", "").Replace("prefab", "")), out script) && typeof(MonoBehaviour).IsAssignableFrom(script)))
                 return Prefab(script, depth + 1);
-            return Child(name, parent).gameObject;
+            GameObject part = Child(name, parent).gameObject;
+            Type[] with;
+            if (parts.TryGetValue(field, out with))
+                foreach (Type c in with) Fill(AddScript(part, c), depth + 1);
+            return part;
         }
         if (typeof(Component).IsAssignableFrom(type) && depth < MaxDepth && !IsSingleton(type))
         {

@@ -163,6 +163,8 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);
+            if (c is Rigidbody) Physics.bodies.Add(c);
+            if (c is BoxCollider) Physics.boxes.Add(c);
             if (c is Behaviour && activeInHierarchy) ((Behaviour)c).ChangeEnabledState(true);
             return c;
         }
@@ -247,6 +249,8 @@ namespace UnityEngine
                 Component cc = c.CloneComponent();
                 cc.go = clone;
                 clone.components.Add(cc);
+                if (cc is Rigidbody) Physics.bodies.Add(cc);
+                if (cc is BoxCollider) Physics.boxes.Add(cc);
                 map[c] = cc;
             }
             foreach (Transform child in tr.children) child.gameObject.CloneInto(map, clone.tr);
@@ -373,11 +377,11 @@ namespace UnityEngine
             return true;
         }
 
-        static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> cache = new Dictionary<(Type, string, Type), MethodInfo>();
 
         static MethodInfo FindMessage(Type type, string name, object arg)
         {
-            string key = type.FullName + ":" + name + ":" + (arg == null ? "" : arg.GetType().FullName);
+            var key = (type, name, arg == null ? null : arg.GetType());
             MethodInfo found;
             lock (cache)
                 if (cache.TryGetValue(key, out found)) return found;

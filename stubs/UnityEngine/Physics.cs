@@ -108,11 +108,15 @@ namespace UnityEngine
             return near <= far;
         }
 
+        internal static readonly List<Component> bodies = new List<Component>();
+        internal static readonly List<Component> boxes = new List<Component>();
+
         static IEnumerable<T> Live<T>() where T : Component
         {
-            foreach (Transform root in PlayerLoop.Roots())
-                foreach (T c in root.gameObject.GetComponentsInChildren<T>())
-                    if (!(c is Collider) || ((Collider)(Component)c).enabled) yield return c;
+            List<Component> list = typeof(T) == typeof(Rigidbody) ? bodies : boxes;
+            list.RemoveAll(c => c.destroyed);
+            foreach (Component c in list.ToArray())
+                if (c.gameObject.activeInHierarchy && (!(c is Collider) || ((Collider)c).enabled)) yield return (T)c;
         }
 
         // One step: moves the free bodies, then meets them with the boxes.

@@ -53,19 +53,14 @@ namespace UnityEngine
             co.owner.coroutines.Remove(co);
         }
 
-        // The root transforms of the live objects (objects without a parent).
-        internal static IEnumerable<Transform> Roots()
-        {
-            foreach (GameObject go in GameObject.all)
-                if (go && go.transform.parent == null) yield return go.transform;
-        }
-
         // Destroys every object of the current world and restarts the clock (a fresh player).
         public static void Reset()
         {
             foreach (GameObject go in GameObject.all.ToArray())
                 if (go) Object.DestroyImmediate(go);
             GameObject.all.Clear();
+            Physics.bodies.Clear();
+            Physics.boxes.Clear();
             behaviours.Clear();
             pendingDestroy.Clear();
             Time.Reset();
