@@ -107,5 +107,173 @@ public class SeasonTests : GameTest
         Assert.Equal(0, result.type);
         Assert.InRange(result.rank, 1, 18);
         Assert.Same(shell.resultMenu, shell.activeMenu);
+
+        int coins = team.money;
+        ((ResultMenu)shell.resultMenu).ContinueAction();
+        MenuScene.Wait();
+        Assert.Same(shell.rewardMenu, shell.activeMenu);
+        ((RewardMenu)shell.rewardMenu).ContinueAction();
+        Assert.Null(team.matchResult);
+        Assert.True(team.money > coins);
+        Assert.Equal(result.isFinal, team.seasonData != null);
+    }
+}
+
+public class AutoPlayTests : GameTest
+{
+    [Fact]
+    public void AutoPlayTakesAnInningTicketOrItsPriceInGemsAndWithNeitherOffersGems()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        ShellManager shell = MenuScene.Open();
+        ((KickMenu)shell.kickMenu).QuickGameAction();
+        MenuScene.Wait();
+        ReadyMenu ready = (ReadyMenu)shell.readyMenu;
+        int price = app.StorageManager.SuppliesDataList.GetPrice1(1);
+
+        team.gem = price - 1;
+        ready.AutoAction();
+        MenuScene.Wait();
+        Assert.NotNull(MenuScene.Dialog<DialogPurchase>());
+        Assert.Equal(0, team.statsData.quickGame[0]);
+
+        team.autoPlayNum = 1;
+        ready.AutoAction();
+        MenuScene.Wait();
+        Assert.Equal(0, team.autoPlayNum);
+        Assert.Equal(price - 1, team.gem);
+        Assert.Equal(1, team.statsData.quickGame[0]);
+
+        team.gem = price;
+        ready.AutoAction();
+        MenuScene.Wait();
+        Assert.Equal(0, team.gem);
+        Assert.Equal(2, team.statsData.quickGame[0]);
+    }
+}
+
+public class CupTests : GameTest
+{
+    [Fact]
+    public void TheCupTakesItsEntryFeeAndEachWonRoundAdvancesUntilTheCupOrALossEndsIt()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        team.autoPlayNum = 10;
+        int fee = app.StorageManager.TournamentDataList.GetEntryFeeNum(team.cupDiffNum);
+        team.money = fee;
+        ShellManager shell = MenuScene.Open();
+        ((KickMenu)shell.kickMenu).CupAction();
+        MenuScene.Wait();
+        Assert.Same(shell.cupMenu, shell.activeMenu);
+        Assert.Equal(0, team.money);
+        Assert.Equal(4, team.cupData.rosterData.Length);
+
+        int round = 0;
+        while (team.matchResult == null)
+        {
+            Assert.Equal(round, team.cupData.roundNum);
+            shell.CupGameReadyPressed();
+            MenuScene.Wait();
+            SeasonTests.AutoPlay(shell);
+            round++;
+        }
+        MatchResultData result = team.matchResult;
+        Assert.Equal(2, result.type);
+        Assert.Equal(team.statsData.cup[1] == 4 ? 5 : round, result.rank);
+        Assert.Equal(round, team.statsData.cup[0]);
+    }
+}
+
+public class DailyTests : GameTest
+{
+    [Fact]
+    public void TheDailyBonusIsClaimedOnceADayAndPaysTheDaysReward()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        ShellManager shell = MenuScene.Open();
+        shell.ShowDialogDailyBonus();
+        DialogDailyBonus bonus = MenuScene.Dialog<DialogDailyBonus>();
+
+        bonus.ClaimAction();
+        Assert.Equal(GlobeData.dailyBonusNum[team.dailyBonusId][0], team.money);
+        Assert.Equal(-1, Platform.GetBonusDayCount());
+        Assert.False(((MainMenu)shell.mainMenu).redPoint[0].active);
+        bonus.ClaimAction();
+        Assert.Equal(GlobeData.dailyBonusNum[team.dailyBonusId][0], team.money);
+    }
+
+    [Fact]
+    public void ADailyTaskDoneInGamesIsCollectedForItsReward()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        team.unlockDailyTask = true;
+        team.autoPlayNum = 2;
+        ShellManager shell = MenuScene.Open();
+        MyLevelDataAndDailyTask tasks = team.levelDataAndDailyTask;
+        tasks.dailyTaskID[0] = 0;   // today's easy task: play 2 games
+
+        ((KickMenu)shell.kickMenu).QuickGameAction();
+        MenuScene.Wait();
+        SeasonTests.AutoPlay(shell);
+        Assert.False(tasks.flagDailyTask[0]);
+        shell.QuickGamePressed();
+        MenuScene.Wait();
+        SeasonTests.AutoPlay(shell);
+        Assert.True(tasks.flagDailyTask[0]);
+        Assert.Equal(1, tasks.GetDailyCollectNum());
+
+        RewardData reward = tasks.rewardDailyTask[0];
+        int coins = team.money, gems = team.gem;
+        shell.ShowDialogDailyTask();
+        MenuScene.Dialog<DialogDailyTask>().GetComponentsInChildren<TaskItem>()[0].CollectAction();
+        Assert.True(tasks.flagCollect[0]);
+        Assert.Equal(0, tasks.GetDailyCollectNum());
+        if (reward.type == 3) Assert.Equal(coins + reward.num, team.money);
+        if (reward.type == 2) Assert.Equal(gems + reward.num, team.gem);
+    }
+}
+
+public class LevelUpTests : GameTest
+{
+    [Fact]
+    public void SkippingTheLastLevelTaskForGemsLevelsUpAndTheRewardUnlocksTheSeason()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        MyLevelDataAndDailyTask level = team.levelDataAndDailyTask;
+        team.tutorialsData.firstMain = true;
+        team.gem = GlobeData.SkipGem;
+        level.flagLevelTask[0] = level.flagLevelTask[1] = true;
+        ShellManager shell = MenuScene.Open();
+
+        shell.ShowDialogTeamMananger();
+        MenuScene.Dialog<DialogTeamManager>().Skip3Action();
+        MenuScene.Dialog<DialogRequest>().YesAction();
+        MenuScene.Wait();
+        Assert.Equal(0, team.gem);
+        Assert.Same(shell.levelUpMenu, shell.activeMenu);
+
+        // The page's tweens call on from one to the next as they finish.
+        LevelUpMenu page = (LevelUpMenu)shell.levelUpMenu;
+        page.LineShow();
+        page.CompeteShow();
+        page.RewardShow();
+        MenuScene.Wait();
+        Assert.False(team.unlockSeason);
+        page.ContinueAction();
+
+        Assert.Equal(2, level.levelNum);
+        Assert.True(team.unlockSeason);
+        Assert.False(app.ShouldLevelUp());
+        Assert.Same(shell.mainMenu, shell.activeMenu);
+        Assert.NotNull(MenuScene.Dialog<DialogRequest>());
     }
 }

@@ -71,13 +71,15 @@ public static class Scene
         { typeof(Ball), new[] { typeof(TrailRenderer) } },
     };
 
-    // Scene objects (GameObject fields) and the components the scripts take from them.
+    // Scene objects and the other components the scripts take from them.
     static readonly Dictionary<string, Type[]> parts = new Dictionary<string, Type[]>
     {
         { "DialogPurchase.buttonBuy", new[] { typeof(MoneyItem) } },
         { "DialogTeamManager.bat", new[] { typeof(UITexture) } },
         { "LevelUpMenu.bat", new[] { typeof(UITexture) } },
         { "LevelUpMenu.competeObj", new[] { typeof(TweenScale) } },
+        { "LevelUpMenu.level", new[] { typeof(TweenAlpha) } },
+        { "LevelUpMenu.reward", new[] { typeof(TweenPosition) } },
         { "LevelUpMenu.lineObj", new[] { typeof(TweenPosition) } },
         { "LevelUpMenu.yellowLight", new[] { typeof(TweenAlpha) } },
         { "ReadyMenu.autoOwn", new[] { typeof(UILabel) } },
@@ -178,6 +180,9 @@ public static class Scene
             if (script == typeof(Transform)) return child;
             Component c = AddScript(child.gameObject, script);
             Fill(c, depth + 1);
+            Type[] with;
+            if (parts.TryGetValue(field, out with))
+                foreach (Type p in with) child.gameObject.AddComponent(p);
             return c;
         }
         return null;
