@@ -13,7 +13,7 @@ public class ChallengeTests : GameTest
         {
             PlayerLoop.Frame(1f / 30f);
             Ball ball = challenge.Ball;
-            if (ball.Trajectory != null && ball.CurrentTime() > ball.Duration - 0.35f && ball.CurrentTime() < ball.Duration)
+            if (ball.Trajectory != null && ball.CurrentTime() > ball.Duration - 0.3f && ball.CurrentTime() < ball.Duration)
                 UIPlaying.instance.HitOnChallenge();
         }
 

@@ -49,14 +49,21 @@ public static class MatchScene
         return Scene.Add<GameControl>();
     }
 
-    /// <summary>The field's ground collider.</summary>
+    /// <summary>The field's colliders: the ground, and the outfield fence 100 m down the lines.</summary>
     public static void AddGround()
     {
-        GameObject ground = new GameObject("Ground");
-        ground.layer = LayerMask.NameToLayer("CollisionGround");
-        BoxCollider box = ground.AddComponent<BoxCollider>();
-        box.center = new Vector3(0f, -0.5f, 0f);
-        box.size = new Vector3(1000f, 1f, 1000f);
+        Box("Ground", "CollisionGround", new Vector3(0f, -0.5f, 0f), new Vector3(1000f, 1f, 1000f));
+        Box("Fence1", "CollisionInFieldWall", new Vector3(105f, 2.5f, 55f), new Vector3(10f, 5f, 110f));
+        Box("Fence3", "CollisionInFieldWall", new Vector3(55f, 2.5f, 105f), new Vector3(110f, 5f, 10f));
+    }
+
+    static void Box(string name, string layer, Vector3 center, Vector3 size)
+    {
+        GameObject go = new GameObject(name);
+        go.layer = LayerMask.NameToLayer(layer);
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.center = center;
+        box.size = size;
     }
 
     /// <summary>The players, with the models and bats of the scene.</summary>
@@ -110,7 +117,7 @@ public static class MatchScene
 
     /// <summary>
     /// Plays frames as a player would, until the state is reached: taps to start, takes each dialog's main button,
-    /// follows the tutorial's hints, picks the first pitch, aims and releases it, and swings at each pitch.
+    /// follows the tutorial's hints, and picks the first pitch, aims and releases it; at bat it takes each pitch.
     /// </summary>
     public static List<StateID> PlayUntil(GameControl control, StateID target, int maxFrames = 20000)
     {
@@ -134,7 +141,7 @@ public static class MatchScene
             else if (Dialog<DialogChange>() != null) Dialog<DialogChange>().BackAction();
             else if (ui.buttonPitch[0].transform.parent.gameObject.active && ui.buttonPitch[0].active) ui.buttonPitch[0].SendMessage("OnClick");
             else if (ui.spritePress.active) ui.spriteBoxInThrow.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
-            else Tap();
+            else if (ui.pitchAll.active) Tap();
             Record(control, walked);
         }
         return walked;

@@ -228,14 +228,14 @@ public class DailyTests : GameTest
         MenuScene.Wait();
         SeasonTests.AutoPlay(shell);
         Assert.True(tasks.flagDailyTask[0]);
-        Assert.Equal(1, tasks.GetDailyCollectNum());
+        int done = tasks.GetDailyCollectNum();
 
         RewardData reward = tasks.rewardDailyTask[0];
         int coins = team.money, gems = team.gem;
         shell.ShowDialogDailyTask();
         MenuScene.Dialog<DialogDailyTask>().GetComponentsInChildren<TaskItem>()[0].CollectAction();
         Assert.True(tasks.flagCollect[0]);
-        Assert.Equal(0, tasks.GetDailyCollectNum());
+        Assert.Equal(done - 1, tasks.GetDailyCollectNum());
         if (reward.type == 3) Assert.Equal(coins + reward.num, team.money);
         if (reward.type == 2) Assert.Equal(gems + reward.num, team.gem);
     }

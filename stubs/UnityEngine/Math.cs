@@ -370,7 +370,8 @@ namespace UnityEngine
             return i;
         }
 
-        // Cubic Hermite between keys with smooth (Catmull-Rom style) tangents; clamped outside the keys.
+        // Cubic Hermite between keys with automatic tangents, flat at the end keys and at a key that is a peak or a
+        // trough; clamped outside the keys.
         public float Evaluate(float time)
         {
             int n = keys.Count;
@@ -388,8 +389,10 @@ namespace UnityEngine
 
         float Tangent(int i)
         {
-            Vector2 prev = keys[Math.Max(i - 1, 0)], next = keys[Math.Min(i + 1, keys.Count - 1)];
-            return next.x == prev.x ? 0f : (next.y - prev.y) / (next.x - prev.x);
+            if (i == 0 || i == keys.Count - 1) return 0f;
+            Vector2 prev = keys[i - 1], key = keys[i], next = keys[i + 1];
+            if ((key.y - prev.y) * (next.y - key.y) <= 0f) return 0f;
+            return (next.y - prev.y) / (next.x - prev.x);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace UnityEngine
     public static class Physics
     {
         const float Bounciness = 0.5f;
-        const float RollingDeceleration = 2f;
+        const float Drag = 0.05f;
 
         public static Vector3 gravity { get { return new Vector3(0f, -9.81f, 0f); } }
 
@@ -119,6 +119,24 @@ namespace UnityEngine
                 if (c.gameObject.activeInHierarchy && (!(c is Collider) || ((Collider)c).enabled)) yield return (T)c;
         }
 
+        // For a point inside the box: the nearest face's outward normal, with the point moved onto that face.
+        static Vector3 OutOf(Vector3 p, Vector3 min, Vector3 max, ref Vector3 onFace)
+        {
+            float[] depth = { p.x - min.x, max.x - p.x, p.y - min.y, max.y - p.y, p.z - min.z, max.z - p.z };
+            int best = 0;
+            for (int i = 1; i < 6; i++) if (depth[i] < depth[best]) best = i;
+            onFace = p;
+            switch (best)
+            {
+                case 0: onFace.x = min.x; return new Vector3(-1f, 0f, 0f);
+                case 1: onFace.x = max.x; return new Vector3(1f, 0f, 0f);
+                case 2: onFace.y = min.y; return new Vector3(0f, -1f, 0f);
+                case 3: onFace.y = max.y; return new Vector3(0f, 1f, 0f);
+                case 4: onFace.z = min.z; return new Vector3(0f, 0f, -1f);
+                default: onFace.z = max.z; return new Vector3(0f, 0f, 1f);
+            }
+        }
+
         // One step: moves the free bodies, then meets them with the boxes.
         internal static void Step(float dt)
         {
@@ -143,14 +161,14 @@ namespace UnityEngine
                     if (gap.sqrMagnitude > r * r) continue;
                     now.Add(box);
                     if (!body.touching.Contains(box)) begun.Add(new ContactPoint { otherCollider = box });
-                    Vector3 normal = gap.sqrMagnitude > 1e-12f ? gap.normalized : Vector3.up;
+                    Vector3 normal = gap.sqrMagnitude > 1e-12f ? gap.normalized : OutOf(p, min, max, ref q);
                     p = q + normal * r;
                     float into = Vector3.Dot(body.velocity, normal);
                     if (into < 0f)
                     {
-                        // Bounces back a part of its speed into the surface, or rests on it, and rolls on with friction.
+                        // Bounces back a part of its speed into the surface, or rests on it, and rolls on, slowed by drag.
                         Vector3 tangent = body.velocity - normal * into;
-                        tangent -= tangent.normalized * Math.Min(tangent.magnitude, RollingDeceleration * dt);
+                        tangent *= Math.Max(0f, 1f - Drag * dt);
                         body.velocity = tangent - normal * (into < -1f ? into * Bounciness : 0f);
                     }
                 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity player's frame loop: Start before the first Update, then Update, coroutines,
-// LateUpdate and the end-of-frame destruction, once per frame. The start program and the tests step it.
+// Stand-in for the Unity player's frame loop: Start before the first Update, the fixed steps (FixedUpdate and physics)
+// that keep up with the game clock, then Update, coroutines, LateUpdate and the end-of-frame destruction. The start program and the tests step it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,8 +26,11 @@ namespace UnityEngine
             MonoBehaviour[] live = behaviours.ToArray();
             foreach (MonoBehaviour b in live)
                 if (b.running && !b.started && !b.destroyed) { b.started = true; b.Call("Start", null); }
-            foreach (MonoBehaviour b in live) if (b.running && b.started && !b.destroyed) b.Call("FixedUpdate", null);
-            Physics.Step(Time.deltaTime);
+            while (Time.NextFixedStep())
+            {
+                foreach (MonoBehaviour b in live) if (b.running && b.started && !b.destroyed) b.Call("FixedUpdate", null);
+                Physics.Step(Time.fixedDeltaTime);
+            }
             foreach (MonoBehaviour b in live) if (b.running && b.started && !b.destroyed) b.Call("Update", null);
             foreach (MonoBehaviour b in live)
                 if (b.running && !b.destroyed)

@@ -12,9 +12,13 @@ namespace UnityEngine
     {
         static float scale = 1f;
 
-        public static float deltaTime { get; private set; }
+        static float frameDelta;
+        static bool inFixedStep;
+
+        // Inside FixedUpdate the step is the fixed one, as in Unity.
+        public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
         public static float time { get; private set; }
-        public static float fixedTime { get { return time; } }
+        public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get { return 0.02f; } }
         // The player's own clock: the frames' lengths, whatever the time scale.
         public static float realtimeSinceStartup { get; private set; }
@@ -25,11 +29,19 @@ namespace UnityEngine
         {
             frameCount++;
             realtimeSinceStartup += dt;
-            deltaTime = dt * scale;
-            time += deltaTime;
+            frameDelta = dt * scale;
+            time += frameDelta;
         }
 
-        internal static void Reset() { deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; scale = 1f; }
+        // Takes the next fixed step if the fixed clock is behind the game clock.
+        internal static bool NextFixedStep()
+        {
+            inFixedStep = fixedTime + fixedDeltaTime <= time;
+            if (inFixedStep) fixedTime += fixedDeltaTime;
+            return inFixedStep;
+        }
+
+        internal static void Reset() { frameDelta = 0f; time = 0f; fixedTime = 0f; realtimeSinceStartup = 0f; scale = 1f; }
     }
 
     public static class Random
