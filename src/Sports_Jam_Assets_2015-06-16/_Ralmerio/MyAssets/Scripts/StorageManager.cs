@@ -150,10 +150,10 @@ public class StorageManager  {
 
 	public void TradePlayer()
 	{
-		AppManager.instance.StoreManager.myTeamData.inactiveBatter.Clear();
-		AppManager.instance.StoreManager.myTeamData.inactivePitcher.Clear();
         int type;
 	    int num = AppManager.instance.StoreManager.myTeamData.GetInactivePlayerStar();
+		AppManager.instance.StoreManager.myTeamData.inactiveBatter.Clear();
+		AppManager.instance.StoreManager.myTeamData.inactivePitcher.Clear();
 		if(num >= GlobeData.InactivePlayerStarNum[0])
 		{
 		    type = 0;
