@@ -16,8 +16,10 @@ public abstract class GameTest : IDisposable
     {
         PlayerLoop.Reset();
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+        // The game's static state, as a new process has it.
         GlobeData.nextScene = GlobeData.nextMenu = 0;
         GlobeData.isFirst = true;
+        if (BackKeyManager.Instance != null) BackKeyManager.Instance.PopAllFromStack();
     }
 
     /// <summary>Starts the game as the player does: the boot scene with AppManager, a few frames.</summary>

@@ -277,3 +277,183 @@ public class LevelUpTests : GameTest
         Assert.NotNull(MenuScene.Dialog<DialogRequest>());
     }
 }
+
+public class StatsTests : GameTest
+{
+    [Fact]
+    public void AGamesStatsShowOnTheTeamPageAndItsAchievementPaysWhenCollected()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.tutorialsData.firstMain = true;
+        team.autoPlayNum = 1;
+        ShellManager shell = MenuScene.Open();
+        ((KickMenu)shell.kickMenu).QuickGameAction();
+        MenuScene.Wait();
+        SeasonTests.AutoPlay(shell);
+        Assert.Equal(1, team.achievementData.lockNum[1]);   // "Play games": bronze at one game
+
+        Application.LoadLevel("menu");   // the stats pages are built when the menu scene opens
+        PlayerLoop.Run(1);
+        shell = MenuScene.Open();
+        shell.StatsTeamsPressed();
+        MenuScene.Wait();
+        StatsTeamItem[] rows = ((StatsTeamMenu)shell.statsTeams).GetComponentsInChildren<StatsTeamItem>();
+        Assert.Equal("1", rows[0].label2.text);
+
+        int coins = team.money;
+        shell.StatsAchievementPressed();
+        MenuScene.Wait();
+        ((StatsAchievementsMenu)shell.statsAchievement).GetComponentsInChildren<AchievementItem>()[1].CollectAction();
+        Assert.Equal(coins + app.StorageManager.AchievementDataList.GetCoinNum(1, 1), team.money);
+        Assert.Equal(1, team.achievementData.collcetNum[1]);
+    }
+}
+
+public class SettingsTests : GameTest
+{
+    [Fact]
+    public void SettingsTurnNotificationsAndVolumeAndResetTheSeasonOnlyWhenConfirmed()
+    {
+        AppManager app = Boot();
+        MyTeamData team = app.StoreManager.myTeamData;
+        team.seasonData = app.StorageManager.GetMySeasonData(1, SeasonType.SHORT);
+        team.seasonDiffNum = 3;
+        ShellManager shell = MenuScene.Open();
+        shell.ShowDialogSetting();
+        DialogSetting setting = MenuScene.Dialog<DialogSetting>();
+
+        setting.NotificationClick();
+        Assert.False(app.StoreManager.settingData.notification);
+        setting.ResetClick();
+        MenuScene.Dialog<DialogRequest>().NoAction();
+        Assert.NotNull(team.seasonData);
+        setting.ResetClick();
+        MenuScene.Dialog<DialogRequest>().YesAction();
+        Assert.Null(team.seasonData);
+        Assert.Equal(1, team.seasonDiffNum);
+        setting.CloseAction();
+
+        SettingData saved = new StoreManager().settingData;
+        Assert.False(saved.notification);
+        Assert.Equal(2015, new StoreManager().myTeamData.seasonYears);
+    }
+}
+
+public class BackKeyTests : GameTest
+{
+    [Fact]
+    public void TheBackKeyClosesTheTopDialogThenGoesBackAPageAndOnTheMainPageAsksToQuit()
+    {
+        AppManager app = Boot();
+        app.StoreManager.myTeamData.tutorialsData.firstMain = true;
+        ShellManager shell = MenuScene.Open();
+        shell.KickPressed();
+        MenuScene.Wait();
+        shell.ShowDialogRules();
+        Assert.NotNull(MenuScene.Dialog<DialogRules>());
+
+        BackKeyManager.Instance.BackClickInMenu();
+        PlayerLoop.Run(1);
+        Assert.Null(MenuScene.Dialog<DialogRules>());
+        Assert.Same(shell.kickMenu, shell.activeMenu);
+        BackKeyManager.Instance.BackClickInMenu();
+        Assert.Same(shell.mainMenu, shell.activeMenu);
+        MenuScene.Wait();
+        BackKeyManager.Instance.BackClickInMenu();
+        DialogExitGame exit = MenuScene.Dialog<DialogExitGame>();
+        Assert.NotNull(exit);
+
+        exit.YesAction();
+        Assert.True(Application.quitRequested);
+    }
+}
+
+public class LosePromptTests : GameTest
+{
+    [Fact]
+    public void AfterALostGameTheMenuOffersTheDraftWithTheTicketsOwned()
+    {
+        AppManager app = Boot();
+        app.StoreManager.myTeamData.tutorialsData.firstMain = true;
+        app.StoreManager.myTeamData.draftNum[2] = 2;
+        app.isGame = app.isLose = true;
+        ShellManager shell = MenuScene.Open();
+
+        DialogLose lose = MenuScene.Dialog<DialogLose>();
+        Assert.Equal("X2", lose.labelNum.text);
+        lose.GoAction();
+        Assert.Same(shell.storeDraftMenu, shell.activeMenu);
+        Assert.False(app.isLose);
+    }
+}
+
+public class ModeRuleTests : GameTest
+{
+    [Fact]
+    public void TheSeasonRanksByWinsInEachDistrictAndSeedsTheBestWinnerAgainstTheBestRunnerUp()
+    {
+        AppManager app = Boot();
+        MySeasonData season = app.StorageManager.GetMySeasonData(1, SeasonType.LONG);
+        for (int team = 0; team < 18; team++) season.victory[team] = team;
+        season.victory[0] = 30;
+        season.SetRegularRank();
+
+        Assert.Equal(1, season.GetRank(0));
+        Assert.Equal(3, season.GetRank(season.GetRankByDistrict(season.districtNum[0] / 3)[2]));
+        Assert.True(season.SetFinalFirstArry());
+        int league = season.districtNum[0] / 9 * 3;
+        int bestRunnerUp = new[] { 0, 1, 2 }.Select(d => season.regularRank[league + d][1]).OrderByDescending(t => season.victory[t]).First();
+        int[] pairing = league == 0 ? new[] { season.finalFirstOrder[0], season.finalFirstOrder[1] } : new[] { season.finalFirstOrder[4], season.finalFirstOrder[5] };
+        Assert.Equal(new[] { 0, bestRunnerUp }, pairing);
+
+        season.victory[0] = -1;
+        season.SetRegularRank();
+        Assert.Equal(3, season.GetRank(0));
+        Assert.False(season.SetFinalFirstArry());
+    }
+
+    [Fact]
+    public void TwoQuickWinsInARowRaiseTheDifficultyAndTwoLossesLowerItWithinOneToEight()
+    {
+        AppManager app = Boot();
+        MyQuickData quick = app.StoreManager.myTeamData.quickData;
+        app.StoreMatchupGameResult(EMatchType.QuickGame, true, true, 3, 1);
+        Assert.Equal(1, quick.difficulty);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, true, true, 3, 1);
+        Assert.Equal(2, quick.difficulty);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, false, true, 1, 3);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, true, true, 3, 1);
+        Assert.Equal(2, quick.difficulty);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, false, true, 1, 3);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, false, true, 1, 3);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, false, true, 1, 3);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, false, true, 1, 3);
+        Assert.Equal(1, quick.difficulty);
+        quick.difficulty = 8;
+        app.StoreMatchupGameResult(EMatchType.QuickGame, true, true, 3, 1);
+        app.StoreMatchupGameResult(EMatchType.QuickGame, true, true, 3, 1);
+        Assert.Equal(8, quick.difficulty);
+    }
+
+    [Fact]
+    public void TasksCountTheirEventsOrTakeTheBestOfOneGameAsTheirTypeSays()
+    {
+        AppManager app = Boot();
+        MyLevelDataAndDailyTask tasks = app.StoreManager.myTeamData.levelDataAndDailyTask;
+        tasks.dailyTaskID = new[] { 0, 8, 13 };   // play 2 games; score 5 runs in one game; win 3 games
+
+        tasks.UpdateLevelUpAndDailyTask(ETask.Behavior, 1, 2, -1);
+        tasks.UpdateLevelUpAndDailyTask(ETask.Behavior, 1, 3, -1);
+        tasks.UpdateLevelUpAndDailyTask(ETask.ScoresPerGame, 4);
+        tasks.UpdateLevelUpAndDailyTask(ETask.ScoresPerGame, 4);
+        tasks.UpdateLevelUpAndDailyTask(ETask.WinGame, 1, 1, -1);
+        Assert.Equal(new[] { false, false, false }, tasks.flagDailyTask);
+        Assert.Equal(1, tasks.numDailyTask[0]);
+
+        tasks.UpdateLevelUpAndDailyTask(ETask.Behavior, 1, 2, -1);
+        tasks.UpdateLevelUpAndDailyTask(ETask.ScoresPerGame, 5);
+        for (int win = 0; win < 3; win++) tasks.UpdateLevelUpAndDailyTask(ETask.WinGame, 1, 0, -1);
+        Assert.Equal(new[] { true, true, true }, tasks.flagDailyTask);
+    }
+}

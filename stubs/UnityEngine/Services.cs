@@ -48,8 +48,6 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static float value { get { return (float)rng.NextDouble(); } }
 
         // The int form excludes max; the float form includes it.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
@@ -60,7 +58,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
@@ -122,7 +119,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Values[key] = value; }
         public static int GetInt(string key, int defaultValue) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
 
         public static void Save()
         {
