@@ -313,7 +313,7 @@ public class StatsTests : GameTest
 public class SettingsTests : GameTest
 {
     [Fact]
-    public void SettingsTurnNotificationsAndVolumeAndResetTheSeasonOnlyWhenConfirmed()
+    public void SettingsTurnNotificationsOffAndResetTheSeasonOnlyWhenConfirmed()
     {
         AppManager app = Boot();
         MyTeamData team = app.StoreManager.myTeamData;
