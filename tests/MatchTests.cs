@@ -21,6 +21,15 @@ public static class MatchScene
         });
         AddPlayers();
         Scene.Add<CameraManager>();
+        AddUI();
+        Scene.Add<GameplayManager>(g => g.testMesh = null);
+        Scene.Add<GameScene>();
+        return Scene.Add<GameControl>();
+    }
+
+    /// <summary>The match screen, its buttons listening as the scene wires them.</summary>
+    static void AddUI()
+    {
         Scene.Add<UIPlaying>(u =>
         {
             foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
@@ -44,13 +53,10 @@ public static class MatchScene
             u.dialogGame.tutorialsPlaceHand.AddComponent<TweenPosition>();
             u.dialogGame.spriteBoxInThrow.AddComponent<ButtonDrag>();
         });
-        Scene.Add<GameplayManager>(g => g.testMesh = null);
-        Scene.Add<GameScene>();
-        return Scene.Add<GameControl>();
     }
 
     /// <summary>The field's colliders: the ground, and the outfield fence 100 m down the lines.</summary>
-    public static void AddGround()
+    static void AddGround()
     {
         Box("Ground", "CollisionGround", new Vector3(0f, -0.5f, 0f), new Vector3(1000f, 1f, 1000f));
         Box("Fence1", "CollisionInFieldWall", new Vector3(105f, 2.5f, 55f), new Vector3(10f, 5f, 110f));
@@ -67,7 +73,7 @@ public static class MatchScene
     }
 
     /// <summary>The players, with the models and bats of the scene.</summary>
-    public static PlayerOutfitManager AddPlayers()
+    static PlayerOutfitManager AddPlayers()
     {
         return Scene.Add<PlayerOutfitManager>(o =>
         {
@@ -95,11 +101,7 @@ public static class MatchScene
         Scene.Add<BaseballSim>();
         AddPlayers();
         Scene.Add<CameraManager>();
-        Scene.Add<UIPlaying>(u =>
-        {
-            foreach (GameObject mark in new[] { u.dialogGame.spriteBatter, u.dialogGame.spriteFirst, u.dialogGame.spriteSecond, u.dialogGame.spriteThird })
-                mark.SetActive(false);
-        });
+        AddUI();
         return Scene.Add<HitChallenge>(h => { h.Batter = null; h.Pitcher = null; });
     }
 

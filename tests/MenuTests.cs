@@ -8,7 +8,7 @@ public class MenuTests : GameTest
     public void TheMenuOpensOnTheMainPageWithTheLevelAndTheMarksOrWhereTheLastGameLeftOff()
     {
         AppManager app = Boot();
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         MainMenu main = (MainMenu)shell.mainMenu;
         Assert.Same(main, shell.activeMenu);
         Assert.Equal("lv.1", main.labelLevel.text);
@@ -18,12 +18,12 @@ public class MenuTests : GameTest
         PlayerLoop.Reset();
         app = Boot();
         GlobeData.nextMenu = 1;
-        Assert.Same(MenuScene.Open().kickMenu, ShellManager.instance.activeMenu);
+        Assert.Same(ShellScene.Open().kickMenu, ShellManager.instance.activeMenu);
 
         PlayerLoop.Reset();
         app = Boot();
         app.StoreManager.myTeamData.matchResult = new MatchResultData { type = 2, rank = 5 };
-        Assert.Same(MenuScene.Open().resultMenu, ShellManager.instance.activeMenu);
+        Assert.Same(ShellScene.Open().resultMenu, ShellManager.instance.activeMenu);
     }
 }
 
@@ -34,7 +34,7 @@ public class QuickGameTests : GameTest
     {
         AppManager app = Boot();
         app.StoreManager.myTeamData.tutorialsData.firstMain = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         ((KickMenu)shell.kickMenu).QuickGameAction();
         Assert.Same(shell.readyMenu, shell.activeMenu);
         ((ReadyMenu)shell.readyMenu).PlayAciton();
@@ -53,7 +53,7 @@ public class QuickGameTests : GameTest
 
         LoadScene("loading");
         Assert.Equal("menu", Application.loadedLevelName);
-        shell = MenuScene.Open();
+        shell = ShellScene.Open();
         Assert.Same(shell.kickMenu, shell.activeMenu);
         Assert.Null(app.StoreManager.gameDataList.GetByID("QuickGame"));
         Assert.Equal(1, app.StoreManager.myTeamData.statsData.quickGame[0]);
@@ -75,9 +75,9 @@ public class SeasonTests : GameTest
     internal static void AutoPlay(ShellManager shell)
     {
         ((ReadyMenu)shell.readyMenu).AutoAction();
-        MenuScene.Wait();
-        MenuScene.Dialog<DialogEndOfGame>().MenuAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
+        ShellScene.Dialog<DialogEndOfGame>().MenuAction();
+        ShellScene.Wait();
     }
 
     [Fact]
@@ -87,18 +87,18 @@ public class SeasonTests : GameTest
         MyTeamData team = app.StoreManager.myTeamData;
         team.tutorialsData.firstMain = true;
         team.autoPlayNum = 20;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         ((KickMenu)shell.kickMenu).SeasonAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         ((NewSeasonMenu)shell.newSeasonMenu).ShortSeason();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.Equal(SeasonType.SHORT, team.seasonData.type);
 
         for (int game = 1; game <= 8; game++)
         {
             Assert.Equal(game, team.seasonData.gameNum);
             shell.SeasonGameReadyPressed();
-            MenuScene.Wait();
+            ShellScene.Wait();
             AutoPlay(shell);
         }
 
@@ -110,7 +110,7 @@ public class SeasonTests : GameTest
 
         int coins = team.money;
         ((ResultMenu)shell.resultMenu).ContinueAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.Same(shell.rewardMenu, shell.activeMenu);
         ((RewardMenu)shell.rewardMenu).ContinueAction();
         Assert.Null(team.matchResult);
@@ -127,28 +127,28 @@ public class AutoPlayTests : GameTest
         AppManager app = Boot();
         MyTeamData team = app.StoreManager.myTeamData;
         team.tutorialsData.firstMain = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         ((KickMenu)shell.kickMenu).QuickGameAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         ReadyMenu ready = (ReadyMenu)shell.readyMenu;
         int price = app.StorageManager.SuppliesDataList.GetPrice1(1);
 
         team.gem = price - 1;
         ready.AutoAction();
-        MenuScene.Wait();
-        Assert.NotNull(MenuScene.Dialog<DialogPurchase>());
+        ShellScene.Wait();
+        Assert.NotNull(ShellScene.Dialog<DialogPurchase>());
         Assert.Equal(0, team.statsData.quickGame[0]);
 
         team.autoPlayNum = 1;
         ready.AutoAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.Equal(0, team.autoPlayNum);
         Assert.Equal(price - 1, team.gem);
         Assert.Equal(1, team.statsData.quickGame[0]);
 
         team.gem = price;
         ready.AutoAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.Equal(0, team.gem);
         Assert.Equal(2, team.statsData.quickGame[0]);
     }
@@ -165,9 +165,9 @@ public class CupTests : GameTest
         team.autoPlayNum = 10;
         int fee = app.StorageManager.TournamentDataList.GetEntryFeeNum(team.cupDiffNum);
         team.money = fee;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         ((KickMenu)shell.kickMenu).CupAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.Same(shell.cupMenu, shell.activeMenu);
         Assert.Equal(0, team.money);
         Assert.Equal(4, team.cupData.rosterData.Length);
@@ -177,7 +177,7 @@ public class CupTests : GameTest
         {
             Assert.Equal(round, team.cupData.roundNum);
             shell.CupGameReadyPressed();
-            MenuScene.Wait();
+            ShellScene.Wait();
             SeasonTests.AutoPlay(shell);
             round++;
         }
@@ -196,9 +196,9 @@ public class DailyTests : GameTest
         AppManager app = Boot();
         MyTeamData team = app.StoreManager.myTeamData;
         team.tutorialsData.firstMain = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         shell.ShowDialogDailyBonus();
-        DialogDailyBonus bonus = MenuScene.Dialog<DialogDailyBonus>();
+        DialogDailyBonus bonus = ShellScene.Dialog<DialogDailyBonus>();
 
         bonus.ClaimAction();
         Assert.Equal(GlobeData.dailyBonusNum[team.dailyBonusId][0], team.money);
@@ -216,16 +216,16 @@ public class DailyTests : GameTest
         team.tutorialsData.firstMain = true;
         team.unlockDailyTask = true;
         team.autoPlayNum = 2;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         MyLevelDataAndDailyTask tasks = team.levelDataAndDailyTask;
         tasks.dailyTaskID[0] = 0;   // today's easy task: play 2 games
 
         ((KickMenu)shell.kickMenu).QuickGameAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         SeasonTests.AutoPlay(shell);
         Assert.False(tasks.flagDailyTask[0]);
         shell.QuickGamePressed();
-        MenuScene.Wait();
+        ShellScene.Wait();
         SeasonTests.AutoPlay(shell);
         Assert.True(tasks.flagDailyTask[0]);
         int done = tasks.GetDailyCollectNum();
@@ -233,7 +233,7 @@ public class DailyTests : GameTest
         RewardData reward = tasks.rewardDailyTask[0];
         int coins = team.money, gems = team.gem;
         shell.ShowDialogDailyTask();
-        MenuScene.Dialog<DialogDailyTask>().GetComponentsInChildren<TaskItem>()[0].CollectAction();
+        ShellScene.Dialog<DialogDailyTask>().GetComponentsInChildren<TaskItem>()[0].CollectAction();
         Assert.True(tasks.flagCollect[0]);
         Assert.Equal(done - 1, tasks.GetDailyCollectNum());
         if (reward.type == 3) Assert.Equal(coins + reward.num, team.money);
@@ -252,12 +252,12 @@ public class LevelUpTests : GameTest
         team.tutorialsData.firstMain = true;
         team.gem = GlobeData.SkipGem;
         level.flagLevelTask[0] = level.flagLevelTask[1] = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
 
         shell.ShowDialogTeamMananger();
-        MenuScene.Dialog<DialogTeamManager>().Skip3Action();
-        MenuScene.Dialog<DialogRequest>().YesAction();
-        MenuScene.Wait();
+        ShellScene.Dialog<DialogTeamManager>().Skip3Action();
+        ShellScene.Dialog<DialogRequest>().YesAction();
+        ShellScene.Wait();
         Assert.Equal(0, team.gem);
         Assert.Same(shell.levelUpMenu, shell.activeMenu);
 
@@ -266,7 +266,7 @@ public class LevelUpTests : GameTest
         page.LineShow();
         page.CompeteShow();
         page.RewardShow();
-        MenuScene.Wait();
+        ShellScene.Wait();
         Assert.False(team.unlockSeason);
         page.ContinueAction();
 
@@ -274,7 +274,7 @@ public class LevelUpTests : GameTest
         Assert.True(team.unlockSeason);
         Assert.False(app.ShouldLevelUp());
         Assert.Same(shell.mainMenu, shell.activeMenu);
-        Assert.NotNull(MenuScene.Dialog<DialogRequest>());
+        Assert.NotNull(ShellScene.Dialog<DialogRequest>());
     }
 }
 
@@ -287,23 +287,23 @@ public class StatsTests : GameTest
         MyTeamData team = app.StoreManager.myTeamData;
         team.tutorialsData.firstMain = true;
         team.autoPlayNum = 1;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         ((KickMenu)shell.kickMenu).QuickGameAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         SeasonTests.AutoPlay(shell);
         Assert.Equal(1, team.achievementData.lockNum[1]);   // "Play games": bronze at one game
 
         Application.LoadLevel("menu");   // the stats pages are built when the menu scene opens
         PlayerLoop.Run(1);
-        shell = MenuScene.Open();
+        shell = ShellScene.Open();
         shell.StatsTeamsPressed();
-        MenuScene.Wait();
+        ShellScene.Wait();
         StatsTeamItem[] rows = ((StatsTeamMenu)shell.statsTeams).GetComponentsInChildren<StatsTeamItem>();
         Assert.Equal("1", rows[0].label2.text);
 
         int coins = team.money;
         shell.StatsAchievementPressed();
-        MenuScene.Wait();
+        ShellScene.Wait();
         ((StatsAchievementsMenu)shell.statsAchievement).GetComponentsInChildren<AchievementItem>()[1].CollectAction();
         Assert.Equal(coins + app.StorageManager.AchievementDataList.GetCoinNum(1, 1), team.money);
         Assert.Equal(1, team.achievementData.collcetNum[1]);
@@ -319,17 +319,17 @@ public class SettingsTests : GameTest
         MyTeamData team = app.StoreManager.myTeamData;
         team.seasonData = app.StorageManager.GetMySeasonData(1, SeasonType.SHORT);
         team.seasonDiffNum = 3;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         shell.ShowDialogSetting();
-        DialogSetting setting = MenuScene.Dialog<DialogSetting>();
+        DialogSetting setting = ShellScene.Dialog<DialogSetting>();
 
         setting.NotificationClick();
         Assert.False(app.StoreManager.settingData.notification);
         setting.ResetClick();
-        MenuScene.Dialog<DialogRequest>().NoAction();
+        ShellScene.Dialog<DialogRequest>().NoAction();
         Assert.NotNull(team.seasonData);
         setting.ResetClick();
-        MenuScene.Dialog<DialogRequest>().YesAction();
+        ShellScene.Dialog<DialogRequest>().YesAction();
         Assert.Null(team.seasonData);
         Assert.Equal(1, team.seasonDiffNum);
         setting.CloseAction();
@@ -347,21 +347,21 @@ public class BackKeyTests : GameTest
     {
         AppManager app = Boot();
         app.StoreManager.myTeamData.tutorialsData.firstMain = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         shell.KickPressed();
-        MenuScene.Wait();
+        ShellScene.Wait();
         shell.ShowDialogRules();
-        Assert.NotNull(MenuScene.Dialog<DialogRules>());
+        Assert.NotNull(ShellScene.Dialog<DialogRules>());
 
         BackKeyManager.Instance.BackClickInMenu();
         PlayerLoop.Run(1);
-        Assert.Null(MenuScene.Dialog<DialogRules>());
+        Assert.Null(ShellScene.Dialog<DialogRules>());
         Assert.Same(shell.kickMenu, shell.activeMenu);
         BackKeyManager.Instance.BackClickInMenu();
         Assert.Same(shell.mainMenu, shell.activeMenu);
-        MenuScene.Wait();
+        ShellScene.Wait();
         BackKeyManager.Instance.BackClickInMenu();
-        DialogExitGame exit = MenuScene.Dialog<DialogExitGame>();
+        DialogExitGame exit = ShellScene.Dialog<DialogExitGame>();
         Assert.NotNull(exit);
 
         exit.YesAction();
@@ -378,9 +378,9 @@ public class LosePromptTests : GameTest
         app.StoreManager.myTeamData.tutorialsData.firstMain = true;
         app.StoreManager.myTeamData.draftNum[2] = 2;
         app.isGame = app.isLose = true;
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
 
-        DialogLose lose = MenuScene.Dialog<DialogLose>();
+        DialogLose lose = ShellScene.Dialog<DialogLose>();
         Assert.Equal("X2", lose.labelNum.text);
         lose.GoAction();
         Assert.Same(shell.storeDraftMenu, shell.activeMenu);

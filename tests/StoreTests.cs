@@ -12,7 +12,7 @@ public class StoreTests : GameTest
     /// <summary>The menu scene, with what the dialog prefabs carry besides their scripts.</summary>
     static ShellManager OpenMenu()
     {
-        ShellManager shell = MenuScene.Open();
+        ShellManager shell = ShellScene.Open();
         shell.dialogGetPlayer.GetComponent<DialogGetPlayer>().controller.gameObject.AddComponent<TweenAlpha>();
         shell.dialogWeekSale.GetComponent<DialogWeekSale>().button.gameObject.AddComponent<UIButton>();
         shell.dialogMonthSale.GetComponent<DialogMonthSale>().button.gameObject.AddComponent<UIButton>();
@@ -52,7 +52,7 @@ public class StoreTests : GameTest
         shell.TeamBatterPressed();
         Assert.Same(shell.teamBatterMenu, shell.activeMenu);
         Assert.Equal(Enumerable.Range(0, 12).Select(i => roster.GetRosterPositionType((ERosterPositionType)i)), Rows(((TeamMenu)shell.teamBatterMenu).table));
-        MenuScene.Wait();
+        ShellScene.Wait();
         shell.TeamPitcherPressed();
         Assert.Same(shell.teamPitcherMenu, shell.activeMenu);
         UIVTable pitchers = ((TeamMenu)shell.teamPitcherMenu).table;
@@ -60,7 +60,7 @@ public class StoreTests : GameTest
 
         Row<TeamRosterItem>(pitchers, roster.SP1).InfoAction();
         PlayerData ace = app.StorageManager.GetPlayerByID(roster.SP1);
-        DialogPlayerInfo info = MenuScene.Dialog<DialogPlayerInfo>();
+        DialogPlayerInfo info = ShellScene.Dialog<DialogPlayerInfo>();
         Assert.Equal(ace.PlayerName, info.playerName.text);
         Assert.Equal(string.Join(",", ace.PitchTypes.Select(t => TrajectoryManager.pitchData.First(d => d.pitchType == t).name)), info.pitchType.text);
     }
@@ -79,7 +79,7 @@ public class StoreTests : GameTest
         UIVTable rows = ((TeamMenu)shell.teamBatterMenu).table;
 
         Row<TeamRosterItem>(rows, sub).SwapAction();
-        DialogSwapPlayer swap = MenuScene.Dialog<DialogSwapPlayer>();
+        DialogSwapPlayer swap = ShellScene.Dialog<DialogSwapPlayer>();
         Assert.Contains(starter, Rows(swap.table));
         Row<PlayerSwapItem>(swap.table, starter).SwapAction();
         Assert.Equal(sub, team.rosterData.Catcher);
@@ -87,7 +87,7 @@ public class StoreTests : GameTest
         PlayerLoop.Run(30);
 
         Row<TeamRosterItem>(rows, inactive).SwapAction();
-        swap = MenuScene.Dialog<DialogSwapPlayer>();
+        swap = ShellScene.Dialog<DialogSwapPlayer>();
         Row<PlayerSwapItem>(swap.table, sub).SwapAction();
         Assert.Equal(inactive, team.rosterData.Catcher);
         Assert.Equal(new[] { sub }, team.inactiveBatter);
@@ -103,7 +103,7 @@ public class StoreTests : GameTest
         ShellManager shell = OpenMenu();
 
         shell.TeamBatterPressed();
-        MenuScene.Dialog<DialogRequest>().YesAction();
+        ShellScene.Dialog<DialogRequest>().YesAction();
 
         Assert.Equal(new[] { 0, 1, 0, 0 }, team.draftNum);
         Assert.Empty(team.inactiveBatter);
@@ -152,7 +152,7 @@ public class StoreTests : GameTest
         hitting.BuyWithSoftCurrency();
         Assert.Equal(0, team.rosterData.HittingCoach);
         Assert.Equal(499, team.money);
-        Assert.NotNull(MenuScene.Dialog<DialogPurchase>());
+        Assert.NotNull(ShellScene.Dialog<DialogPurchase>());
 
         team.money = 500;
         hitting.BuyWithSoftCurrency();
@@ -218,7 +218,7 @@ public class StoreTests : GameTest
         menu.WearClick();
         Assert.Equal(1, team.uniform);
 
-        MenuScene.Wait();
+        ShellScene.Wait();
         menu.BatClick();
         menu.OnRightClick();
         Assert.True(menu.LockButton.active);
@@ -259,7 +259,7 @@ public class StoreTests : GameTest
         Assert.Equal(GlobeData.FreePlayerMoneyPrice[10 - agent.OverallRating] - 1, team.money);
         Assert.DoesNotContain(id, Rows(table));
         PlayerLoop.Run(40);
-        Assert.Equal(agent.PlayerName, MenuScene.Dialog<DialogGetPlayer>().playerName.text);
+        Assert.Equal(agent.PlayerName, ShellScene.Dialog<DialogGetPlayer>().playerName.text);
     }
 
     [Fact]
@@ -299,7 +299,7 @@ public class StoreTests : GameTest
 
         team.gem = 119;
         Row<DraftItem>(table, 0).BuyAction();
-        Assert.Null(MenuScene.Dialog<DialogDraftSpin>());
+        Assert.Null(ShellScene.Dialog<DialogDraftSpin>());
         Assert.Equal(119, team.gem);
 
         // A pro pick gives 2 to 5 stars (ratings 4-10), a legend pick 3 to 5 stars (ratings 6-10).
@@ -310,9 +310,9 @@ public class StoreTests : GameTest
         Assert.InRange(app.StorageManager.GetPlayerByID(pro).OverallRating, 4, 10);
         Assert.Equal(0, team.draftNum[1]);
         Assert.Equal(119, team.gem);
-        MenuScene.Dialog<DialogDraftSpin>().Close();
+        ShellScene.Dialog<DialogDraftSpin>().Close();
         PlayerLoop.Run(40);
-        Assert.Equal(app.StorageManager.GetPlayerByID(pro).PlayerName, MenuScene.Dialog<DialogGetPlayer>().playerName.text);
+        Assert.Equal(app.StorageManager.GetPlayerByID(pro).PlayerName, ShellScene.Dialog<DialogGetPlayer>().playerName.text);
 
         team.gem = 120;
         before = Team(team);
@@ -335,7 +335,7 @@ public class StoreTests : GameTest
         boosts[0].BuySingle();
         Assert.Equal(0, team.autoPlayNum);
         Assert.Equal(prices.GetPrice1(1) - 1, team.gem);
-        Assert.NotNull(MenuScene.Dialog<DialogPurchase>());
+        Assert.NotNull(ShellScene.Dialog<DialogPurchase>());
 
         team.gem = prices.GetPrice1(1) + prices.GetPrice2(2) + prices.GetPrice3(3);
         boosts[0].BuySingle();
@@ -354,20 +354,20 @@ public class StoreTests : GameTest
         MyTeamData team = app.StoreManager.myTeamData;
         ShellManager shell = OpenMenu();
         shell.ShowDialogPurchase(ECurrencyType.HARD);
-        DialogPurchase chips = MenuScene.Dialog<DialogPurchase>();
+        DialogPurchase chips = ShellScene.Dialog<DialogPurchase>();
 
         chips.buttonBuy[1].GetComponent<MoneyItem>().BuyAction();
         Assert.Equal(0, team.gem);
 
         Platform.paid = true;
-        MenuScene.Wait();
+        ShellScene.Wait();
         chips.buttonBuy[1].GetComponent<MoneyItem>().BuyAction();
         Assert.Equal(Platform.coinNum[7], team.gem);
 
         chips.CloseAction();
-        MenuScene.Wait();
+        ShellScene.Wait();
         shell.ShowDialogPurchase(ECurrencyType.SOFT);
-        MenuScene.Dialog<DialogPurchase>().buttonBuy[0].GetComponent<MoneyItem>().BuyAction();
+        ShellScene.Dialog<DialogPurchase>().buttonBuy[0].GetComponent<MoneyItem>().BuyAction();
         Assert.Equal(Platform.coinNum[0], team.money);
         Assert.Equal(Platform.coinNum[7], team.gem);
     }
@@ -380,20 +380,20 @@ public class StoreTests : GameTest
         ShellManager shell = OpenMenu();
 
         shell.ShowDialogWeekSale();
-        MenuScene.Dialog<DialogWeekSale>().BuyAction();
+        ShellScene.Dialog<DialogWeekSale>().BuyAction();
         Assert.Equal(0, team.gem);
         Platform.paid = true;
-        MenuScene.Dialog<DialogWeekSale>().BuyAction();
+        ShellScene.Dialog<DialogWeekSale>().BuyAction();
         Assert.Equal(new[] { 150, 10000, 3, 3, 3, 2 }, new[] { team.gem, team.money, team.iceWrapNum, team.energyNum, team.draftNum[0], team.saleData.weekTimes });
-        MenuScene.Wait();
+        ShellScene.Wait();
 
         team.saleData.weekTimes = 0;
         shell.ShowDialogWeekSale();
-        MenuScene.Dialog<DialogWeekSale>().BuyAction();
+        ShellScene.Dialog<DialogWeekSale>().BuyAction();
         Assert.Equal(150, team.gem);
 
         shell.ShowDialogMonthSale();
-        DialogMonthSale month = MenuScene.Dialog<DialogMonthSale>();
+        DialogMonthSale month = ShellScene.Dialog<DialogMonthSale>();
         month.Tab3Action();
         month.BuyAction();
         Assert.Equal(new[] { 150 + GlobeData.saleNum1[2], 10000 + GlobeData.saleNum2[2], GlobeData.saleNum3[2], 9 },
@@ -416,19 +416,19 @@ public class StoreTests : GameTest
         Platform.unityAdsReady = true;
         for (int i = 0; i < 6; i++)
         {
-            MenuScene.Wait();
+            ShellScene.Wait();
             video.ShowAds();
         }
         Assert.Equal(6, team.gem);
-        Assert.NotNull(MenuScene.Dialog<DialogVideoReward>());
+        Assert.NotNull(ShellScene.Dialog<DialogVideoReward>());
 
-        MenuScene.Wait(2.1f);
+        ShellScene.Wait(2.1f);
         video.ShowAds();
         Assert.Equal(6, team.gem);
         Assert.Equal(100, team.money);
 
         team.adsData.updateTime = 0;
-        MenuScene.Wait(2.1f);
+        ShellScene.Wait(2.1f);
         video.ShowAds();
         Assert.Equal(7, team.gem);
     }
@@ -440,7 +440,7 @@ public class StoreTests : GameTest
         MyTeamData team = app.StoreManager.myTeamData;
         ShellManager shell = OpenMenu();
         shell.ShowField();
-        DialogField field = MenuScene.Dialog<DialogField>();
+        DialogField field = ShellScene.Dialog<DialogField>();
 
         field.BuyAction();
         Assert.Null(team.stadiumData);

@@ -95,7 +95,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         internal readonly List<Component> components = new List<Component>();
         bool activeSelf = true;
-        internal bool awakened;
         readonly Transform tr;
 
         public GameObject() : this("New Game Object") { }
@@ -105,7 +104,6 @@ namespace UnityEngine
             tr = new Transform();
             tr.go = this;
             components.Add(tr);
-            awakened = true;
             all.Add(this);
         }
 
@@ -160,20 +158,22 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
-            Component c = (Component)Activator.CreateInstance(type, true);
-            c.go = this;
-            components.Add(c);
-            if (c is Rigidbody) Physics.bodies.Add(c);
-            if (c is BoxCollider) Physics.boxes.Add(c);
+            Component c = Attach((Component)Activator.CreateInstance(type, true));
             if (c is Behaviour && activeInHierarchy) ((Behaviour)c).ChangeEnabledState(true);
             return c;
         }
 
-        public T GetComponent<T>()
+        // Puts a new component on this object (and in the physics world if it takes part).
+        Component Attach(Component c)
         {
-            foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c;
-            return default(T);
+            c.go = this;
+            components.Add(c);
+            if (c is Rigidbody) Physics.bodies.Add((Rigidbody)c);
+            if (c is BoxCollider) Physics.boxes.Add((BoxCollider)c);
+            return c;
         }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         Component GetComponent(Type type)
         {
@@ -238,7 +238,6 @@ namespace UnityEngine
             GameObject clone = new GameObject(name);
             clone.activeSelf = activeSelf;
             clone.layer = layer;
-            clone.awakened = false;
             map[this] = clone;
             map[tr] = clone.tr;
             clone.tr.CopyFrom(tr);
@@ -246,12 +245,7 @@ namespace UnityEngine
             foreach (Component c in components)
             {
                 if (c == tr || c.destroyed) continue;
-                Component cc = c.CloneComponent();
-                cc.go = clone;
-                clone.components.Add(cc);
-                if (cc is Rigidbody) Physics.bodies.Add(cc);
-                if (cc is BoxCollider) Physics.boxes.Add(cc);
-                map[c] = cc;
+                map[c] = clone.Attach(c.CloneComponent());
             }
             foreach (Transform child in tr.children) child.gameObject.CloneInto(map, clone.tr);
             return clone;
@@ -290,7 +284,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
 
-        internal virtual Component CloneComponent() { Component c = (Component)MemberwiseClone(); return c; }
+        internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
 
         internal virtual void DestroyComponent()
         {
@@ -342,7 +336,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal List<Coroutine> coroutines = new List<Coroutine>();
 
         internal override void ChangeEnabledState(bool on)
         {
@@ -363,7 +357,7 @@ namespace UnityEngine
         {
             MonoBehaviour m = (MonoBehaviour)base.CloneComponent();
             m.awoken = m.started = false;
-            typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, new List<Coroutine>());
+            m.coroutines = new List<Coroutine>();
             return m;
         }
 
@@ -458,7 +452,6 @@ namespace UnityEngine
         }
 
         internal void CopyFrom(Transform t) { localPos = t.localPos; localRot = t.localRot; localScl = t.localScl; }
-
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }

@@ -73,7 +73,7 @@ namespace UnityEngine
             Vector3 dir = direction.normalized;
             float best = maxDistance;
             bool hit = false;
-            foreach (BoxCollider box in Live<BoxCollider>())
+            foreach (BoxCollider box in Live(boxes))
             {
                 if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
                 Vector3 min, max;
@@ -108,15 +108,14 @@ namespace UnityEngine
             return near <= far;
         }
 
-        internal static readonly List<Component> bodies = new List<Component>();
-        internal static readonly List<Component> boxes = new List<Component>();
+        internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
+        internal static readonly List<BoxCollider> boxes = new List<BoxCollider>();
 
-        static IEnumerable<T> Live<T>() where T : Component
+        // The registered components that take part now: not destroyed, active and (colliders) enabled.
+        static List<T> Live<T>(List<T> list) where T : Component
         {
-            List<Component> list = typeof(T) == typeof(Rigidbody) ? bodies : boxes;
             list.RemoveAll(c => c.destroyed);
-            foreach (Component c in list.ToArray())
-                if (c.gameObject.activeInHierarchy && (!(c is Collider) || ((Collider)c).enabled)) yield return (T)c;
+            return list.FindAll(c => c.gameObject.activeInHierarchy && (!(c is Collider) || ((Collider)(Component)c).enabled));
         }
 
         // For a point inside the box: the nearest face's outward normal, with the point moved onto that face.
@@ -140,8 +139,8 @@ namespace UnityEngine
         // One step: moves the free bodies, then meets them with the boxes.
         internal static void Step(float dt)
         {
-            List<BoxCollider> boxes = new List<BoxCollider>(Live<BoxCollider>());
-            foreach (Rigidbody body in new List<Rigidbody>(Live<Rigidbody>()))
+            List<BoxCollider> solids = Live(boxes);
+            foreach (Rigidbody body in Live(bodies))
             {
                 if (body.isKinematic) { body.touching.Clear(); continue; }
                 SphereCollider sphere = body.GetComponent<SphereCollider>();
@@ -151,7 +150,7 @@ namespace UnityEngine
                 float r = sphere != null ? sphere.radius * Math.Abs(tr.lossyScale.x) : 0f;
                 List<ContactPoint> begun = new List<ContactPoint>();
                 HashSet<Collider> now = new HashSet<Collider>();
-                foreach (BoxCollider box in boxes)
+                foreach (BoxCollider box in solids)
                 {
                     if (box.gameObject == body.gameObject) continue;
                     Vector3 min, max;

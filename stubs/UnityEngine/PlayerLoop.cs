@@ -59,11 +59,7 @@ namespace UnityEngine
         // Destroys every object of the current world and restarts the clock (a fresh player).
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.all.ToArray())
-                if (go) Object.DestroyImmediate(go);
-            GameObject.all.Clear();
-            Physics.bodies.Clear();
-            Physics.boxes.Clear();
+            foreach (GameObject go in GameObject.all.ToArray()) Object.DestroyImmediate(go);
             behaviours.Clear();
             pendingDestroy.Clear();
             Time.Reset();

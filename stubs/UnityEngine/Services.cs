@@ -10,8 +10,6 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float scale = 1f;
-
         static float frameDelta;
         static bool inFixedStep;
 
@@ -23,13 +21,13 @@ namespace UnityEngine
         // The player's own clock: the frames' lengths, whatever the time scale.
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-        public static float timeScale { get { return scale; } set { scale = value; } }
+        public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
             realtimeSinceStartup += dt;
-            frameDelta = dt * scale;
+            frameDelta = dt * timeScale;
             time += frameDelta;
         }
 
@@ -41,13 +39,12 @@ namespace UnityEngine
             return inFixedStep;
         }
 
-        internal static void Reset() { frameDelta = 0f; time = 0f; fixedTime = 0f; realtimeSinceStartup = 0f; scale = 1f; }
+        internal static void Reset() { frameDelta = 0f; time = 0f; fixedTime = 0f; realtimeSinceStartup = 0f; timeScale = 1f; }
     }
 
     public static class Random
     {
         static System.Random rng = new System.Random();
-
 
         // The int form excludes max; the float form includes it.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }

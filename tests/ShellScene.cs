@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The menu scene ("menu"): the shell with its pages and dialog prefabs, and the tutorial hints.
 /// </summary>
-public static class MenuScene
+public static class ShellScene
 {
     /// <summary>Opens the menu scene and lets its first page come in.</summary>
     public static ShellManager Open()
