@@ -84,6 +84,8 @@ public class StoreTests : GameTest
         Row<PlayerSwapItem>(swap.table, starter).SwapAction();
         Assert.Equal(sub, team.rosterData.Catcher);
         Assert.Equal(starter, team.rosterData.Sub1);
+        Assert.Equal(app.StorageManager.GetPlayerByID(sub).PlayerName, Row<TeamRosterItem>(rows, sub).playerName.text);
+        Assert.Equal(app.StorageManager.GetPlayerByID(starter).PlayerName, Row<TeamRosterItem>(rows, starter).playerName.text);
         PlayerLoop.Run(30);
 
         Row<TeamRosterItem>(rows, inactive).SwapAction();

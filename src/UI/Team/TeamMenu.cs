@@ -90,7 +90,7 @@ public class TeamMenu : ShellMenu {
 				GameObject item;
 				TeamRosterItem	trItem;
 				
-				item = table.GetItemInstance(originalPlayerID);
+				item = table.GetItemInstance((object)originalPlayerID);
 				if( item != null ) {
 					trItem = item.GetComponent<TeamRosterItem>();
 					
@@ -100,7 +100,7 @@ public class TeamMenu : ShellMenu {
 					trItem.SwapInAnimationController.BringIn();
 				}
 				
-				item = table.GetItemInstance(newPlayerID);
+				item = table.GetItemInstance((object)newPlayerID);
 				if( item != null ) {
 					trItem = item.GetComponent<TeamRosterItem>();
 					
