@@ -90,7 +90,12 @@ namespace UnityEngine
         {
             float curMag = current.magnitude, tarMag = target.magnitude;
             float newMag = curMag + Mathf.Clamp(tarMag - curMag, -maxMagnitudeDelta, maxMagnitudeDelta);
-            if (curMag < 1E-6f || tarMag < 1E-6f) return Lerp(current, target, 1f).normalized * newMag;
+            if (curMag < 1E-6f || tarMag < 1E-6f)
+            {
+                Vector3 step = target - current;
+                float length = step.magnitude;
+                return length <= maxMagnitudeDelta ? target : current + step / length * maxMagnitudeDelta;
+            }
             Vector3 a = current / curMag, b = target / tarMag;
             float angle = (float)Math.Acos(Mathf.Clamp(Dot(a, b), -1f, 1f));
             if (angle <= maxRadiansDelta || angle < 1E-6f) return b * newMag;
