@@ -12,7 +12,7 @@ public static class MatchScene
     public static GameControl Build()
     {
         AddGround();
-        Scene.Add<BaseballSim>();
+        AddSim();
         Scene.Add<FieldingManager>(f =>
         {
             // The fielding manager takes its players from the outfit manager.
@@ -52,6 +52,11 @@ public static class MatchScene
             u.dialogGame.tutorialsPlaceHand.AddComponent<TweenScale>();
             u.dialogGame.tutorialsPlaceHand.AddComponent<TweenPosition>();
             u.dialogGame.spriteBoxInThrow.AddComponent<ButtonDrag>();
+            // The pitching controls and the tutorial's hints start hidden; the game shows them when they are wanted.
+            DialogGame g = u.dialogGame;
+            foreach (GameObject hidden in new[] { g.pitchAll, g.spritePress, g.spriteBall, g.spriteBoxInThrow, pitches.gameObject, g.tutorialsWarmUp,
+                g.tutorialsTapHit, g.tutorialsBatBall, g.tutorialsStrikeZone, g.tutorialsStrikeOpponent, g.tutorialsChosePitch, g.tutorialsChosePlace })
+                hidden.SetActive(false);
         });
     }
 
@@ -61,6 +66,18 @@ public static class MatchScene
         Box("Ground", "CollisionGround", new Vector3(0f, -0.5f, 0f), new Vector3(1000f, 1f, 1000f));
         Box("Fence1", "CollisionInFieldWall", new Vector3(105f, 2.5f, 55f), new Vector3(10f, 5f, 110f));
         Box("Fence3", "CollisionInFieldWall", new Vector3(55f, 2.5f, 105f), new Vector3(110f, 5f, 10f));
+    }
+
+    /// <summary>The simulator, its target box a strike zone over the plate that faces the mound.</summary>
+    static void AddSim()
+    {
+        Scene.Add<BaseballSim>(s =>
+        {
+            s.targetBox.width = 0.5f;
+            s.targetBox.height = 0.8f;
+            s.targetBox.transform.position = new Vector3(0f, 0.75f, 0f);
+            s.targetBox.transform.rotation = Quaternion.Euler(0f, 45f, 0f);
+        });
     }
 
     static void Box(string name, string layer, Vector3 center, Vector3 size)
@@ -82,14 +99,16 @@ public static class MatchScene
             o.cap.AddComponent<MeshRenderer>();
             o.DefendingPlayers[0] = o.Pitcher;
             for (int i = 0; i < o.DefendingPlayers.Count; i++) o.DefendingPlayers[i].iFieldingIndex = i;
-            foreach (Batter.BatterData data in o.Batter.batters)
+            // Each hand's bat swings its barrel from toward the catcher round to the pull side.
+            for (int hand = 0; hand < o.Batter.batters.Length; hand++)
             {
-                data.bat.swingTime = 0.4f;
-                data.bat.startAngle = -90f;
-                data.bat.endAngle = 180f;
-                data.bat.angleCurve = new AnimationCurve();
-                data.bat.angleCurve.AddKey(0f, 0f);
-                data.bat.angleCurve.AddKey(1f, 1f);
+                Bat bat = o.Batter.batters[hand].bat;
+                bat.swingTime = 0.4f;
+                bat.startAngle = 135f;
+                bat.endAngle = (EHandedness)hand == EHandedness.Left ? 315f : -45f;
+                bat.angleCurve = new AnimationCurve();
+                bat.angleCurve.AddKey(0f, 0f);
+                bat.angleCurve.AddKey(1f, 1f);
             }
         });
     }
@@ -98,7 +117,7 @@ public static class MatchScene
     public static HitChallenge BuildChallenge()
     {
         AddGround();
-        Scene.Add<BaseballSim>();
+        AddSim();
         AddPlayers();
         Scene.Add<CameraManager>();
         AddUI();
@@ -119,9 +138,10 @@ public static class MatchScene
 
     /// <summary>
     /// Plays frames as a player would, until the state is reached: taps to start, takes each dialog's main button,
-    /// follows the tutorial's hints, and picks the first pitch, aims and releases it; at bat it takes each pitch.
+    /// follows the tutorial's hints, and picks the first pitch, aims and releases it; at bat it takes each pitch, or
+    /// swings when the pitch is `swingAt` metres from the plate.
     /// </summary>
-    public static List<StateID> PlayUntil(GameControl control, StateID target, int maxFrames = 20000)
+    public static List<StateID> PlayUntil(GameControl control, StateID target, int maxFrames = 20000, float swingAt = 0f)
     {
         List<StateID> walked = new List<StateID>();
         DialogGame ui = UIPlaying.instance.dialogGame;
@@ -129,6 +149,8 @@ public static class MatchScene
         {
             PlayerLoop.Frame(1f / 30f);
             Record(control, walked);
+            Vector3 ball = FieldingManager.instance.Ball.CurrentPosition();
+            if (swingAt > 0f && UIPlaying.instance.isInAir && new Vector2(ball.x, ball.z).magnitude < swingAt) Tap();
             if (i % 5 != 0) continue;
             if (GameplayManager.Instance.showStart) Tap();
             else if (ui.tutorialsWarmUp.active) GameplayManager.Instance.ShowBatterInfo();
@@ -169,21 +191,29 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void APitchWalksFromReadyThroughThePitchAndBackToReady()
+    public void TheUsersWellTimedSwingsPutABallInPlayFairAndThePlayIsPlayedOut()
     {
         AppManager app = Boot();
-        GameData game = UserBatsFirst(app);
+        RosterData opponent = app.StorageManager.GetRosterData(1);
+        GameData game = app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.three, opponent, app.StoreManager.myTeamData.rosterData);
         GameControl control = MatchScene.Build();
-
-        List<StateID> walked = MatchScene.PlayUntil(control, StateID.FinishState);
-        walked.AddRange(MatchScene.PlayUntil(control, StateID.ReadyState).Skip(1));
-
-        Assert.Equal(new[] { StateID.ReadyState, StateID.ShowBatterInfo, StateID.ThrowBallState, StateID.BallInTheAirState }, walked.Take(4));
-        Assert.Contains(walked[4], new[] { StateID.PostPitch, StateID.HitInAirState, StateID.HitByPitch });
-        Assert.Equal(StateID.ReadyState, walked.Last());
         ScoreboardData board = game.Scoreboard;
-        Assert.True(board.Balls + board.Strikes + board.Outs > 0 || board.PlayerOnFirst != -1 || board.VisitingTeamScore > 0);
-        Assert.Equal(1, game.HomeTeam.pitchesNum);
+
+        List<StateID> play = MatchScene.PlayUntil(control, StateID.HitInAirState, swingAt: 3f);
+        Assert.Equal(new[] { StateID.ReadyState, StateID.ShowBatterInfo, StateID.ThrowBallState, StateID.BallInTheAirState }, play.Take(4));
+        string before;
+        while (true)
+        {
+            bool usersHit = GameplayManager.Instance.gameStyle == EGameStyle.HitBall;
+            before = string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore);
+            play = MatchScene.PlayUntil(control, StateID.FinishState);
+            if (usersHit && BaseballSim.instance.hitResult != BaseballSim.EHitResult.Foul) break;
+            Assert.Equal(StateID.HitInAirState, MatchScene.PlayUntil(control, StateID.HitInAirState, swingAt: 3f).Last());
+        }
+
+        Assert.Contains(play[1], new[] { StateID.HitLand, StateID.CaughtOnFlyState });
+        Assert.Equal(StateID.FinishState, play.Last());
+        Assert.NotEqual(before, string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore));
     }
 
     [Fact]
