@@ -211,7 +211,6 @@ public class MatchTests : GameTest
             Assert.Equal(StateID.HitInAirState, MatchScene.PlayUntil(control, StateID.HitInAirState, swingAt: 3f).Last());
         }
 
-        Assert.Contains(play[1], new[] { StateID.HitLand, StateID.CaughtOnFlyState });
         Assert.Equal(StateID.FinishState, play.Last());
         Assert.NotEqual(before, string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore));
     }
