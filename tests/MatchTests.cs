@@ -149,8 +149,11 @@ public static class MatchScene
         {
             PlayerLoop.Frame(1f / 30f);
             Record(control, walked);
-            Vector3 ball = FieldingManager.instance.Ball.CurrentPosition();
-            if (swingAt > 0f && UIPlaying.instance.isInAir && new Vector2(ball.x, ball.z).magnitude < swingAt) Tap();
+            if (swingAt > 0f && UIPlaying.instance.isInAir)
+            {
+                Vector3 ball = FieldingManager.instance.Ball.CurrentPosition();
+                if (new Vector2(ball.x, ball.z).magnitude < swingAt) Tap();
+            }
             if (i % 5 != 0) continue;
             if (GameplayManager.Instance.showStart) Tap();
             else if (ui.tutorialsWarmUp.active) GameplayManager.Instance.ShowBatterInfo();
@@ -184,20 +187,19 @@ public static class MatchScene
 
 public class MatchTests : GameTest
 {
-    static GameData UserBatsFirst(AppManager app)
+    static GameData UserBatsFirst(AppManager app, EMatchInnings innings = EMatchInnings.one)
     {
         RosterData opponent = app.StorageManager.GetRosterData(1);
-        return app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.one, opponent, app.StoreManager.myTeamData.rosterData);
+        return app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, innings, opponent, app.StoreManager.myTeamData.rosterData);
     }
 
     [Fact]
     public void TheUsersWellTimedSwingsPutABallInPlayFairAndThePlayIsPlayedOut()
     {
         AppManager app = Boot();
-        RosterData opponent = app.StorageManager.GetRosterData(1);
-        GameData game = app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.three, opponent, app.StoreManager.myTeamData.rosterData);
+        ScoreboardData board = UserBatsFirst(app, EMatchInnings.three).Scoreboard;
         GameControl control = MatchScene.Build();
-        ScoreboardData board = game.Scoreboard;
+        System.Func<string> situation = () => string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore);
 
         List<StateID> play = MatchScene.PlayUntil(control, StateID.HitInAirState, swingAt: 3f);
         Assert.Equal(new[] { StateID.ReadyState, StateID.ShowBatterInfo, StateID.ThrowBallState, StateID.BallInTheAirState }, play.Take(4));
@@ -205,14 +207,14 @@ public class MatchTests : GameTest
         while (true)
         {
             bool usersHit = GameplayManager.Instance.gameStyle == EGameStyle.HitBall;
-            before = string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore);
+            before = situation();
             play = MatchScene.PlayUntil(control, StateID.FinishState);
             if (usersHit && BaseballSim.instance.hitResult != BaseballSim.EHitResult.Foul) break;
             Assert.Equal(StateID.HitInAirState, MatchScene.PlayUntil(control, StateID.HitInAirState, swingAt: 3f).Last());
         }
 
         Assert.Equal(StateID.FinishState, play.Last());
-        Assert.NotEqual(before, string.Join(",", board.Outs, board.PlayerOnFirst, board.PlayerOnSecond, board.PlayerOnThird, board.VisitingTeamScore));
+        Assert.NotEqual(before, situation());
     }
 
     [Fact]
