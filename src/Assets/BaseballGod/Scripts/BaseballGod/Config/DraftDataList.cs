@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System;
+using System.Globalization;
 
 [Serializable]
 public class DraftData
@@ -49,7 +50,7 @@ public class DraftData
             firstProbability = new float[length];
             for (int i = 0; i < length; i++)
             {
-                firstProbability[i] = float.Parse(fpArry[i]);
+                firstProbability[i] = float.Parse(fpArry[i], CultureInfo.InvariantCulture);
             }
         }
         if (threeDaysProbabilityArray != null)
@@ -59,7 +60,7 @@ public class DraftData
             threeDaysProbability = new float[length];
             for (int i = 0; i < length; i++)
             {
-                threeDaysProbability[i] = float.Parse(pArry[i]);
+                threeDaysProbability[i] = float.Parse(pArry[i], CultureInfo.InvariantCulture);
             }
         }
         if (dayFirstProbabilityArray != null)
@@ -69,7 +70,7 @@ public class DraftData
             dayFirstProbability = new float[length];
             for (int i = 0; i < length; i++)
             {
-                dayFirstProbability[i] = float.Parse(dfpArry[i]);
+                dayFirstProbability[i] = float.Parse(dfpArry[i], CultureInfo.InvariantCulture);
             }
         }
         if (normalProbabilityArray != null)
@@ -79,7 +80,7 @@ public class DraftData
             normalProbability = new float[length];
             for (int i = 0; i < length; i++)
             {
-                normalProbability[i] = float.Parse(nArry[i]);
+                normalProbability[i] = float.Parse(nArry[i], CultureInfo.InvariantCulture);
             }
         }
     }
