@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml.Serialization;
 
 [Serializable, DesignerCategory("code"), DebuggerStepThrough, GeneratedCode("xsd", "4.0.30319.17929"), XmlType(AnonymousType=true)]
@@ -180,15 +181,15 @@ public class TeamDifficultyDataListTeamDifficultyData
 	public void Init()
 	{
 		this.starProb = new float[10];
-		this.starProb[0] = float.Parse(this.star1ProbField);
-		this.starProb[1] = float.Parse(this.star2ProbField);
-		this.starProb[2] = float.Parse(this.star3ProbField);
-		this.starProb[3] = float.Parse(this.star4ProbField);
-		this.starProb[4] = float.Parse(this.star5ProbField);
-		this.starProb[5] = float.Parse(this.star6ProbField);
-		this.starProb[6] = float.Parse(this.star7ProbField);
-		this.starProb[7] = float.Parse(this.star8ProbField);
-		this.starProb[8] = float.Parse(this.star9ProbField);
-		this.starProb[9] = float.Parse(this.star10ProbField);
+		this.starProb[0] = float.Parse(this.star1ProbField, CultureInfo.InvariantCulture);
+		this.starProb[1] = float.Parse(this.star2ProbField, CultureInfo.InvariantCulture);
+		this.starProb[2] = float.Parse(this.star3ProbField, CultureInfo.InvariantCulture);
+		this.starProb[3] = float.Parse(this.star4ProbField, CultureInfo.InvariantCulture);
+		this.starProb[4] = float.Parse(this.star5ProbField, CultureInfo.InvariantCulture);
+		this.starProb[5] = float.Parse(this.star6ProbField, CultureInfo.InvariantCulture);
+		this.starProb[6] = float.Parse(this.star7ProbField, CultureInfo.InvariantCulture);
+		this.starProb[7] = float.Parse(this.star8ProbField, CultureInfo.InvariantCulture);
+		this.starProb[8] = float.Parse(this.star9ProbField, CultureInfo.InvariantCulture);
+		this.starProb[9] = float.Parse(this.star10ProbField, CultureInfo.InvariantCulture);
 	}
 }
