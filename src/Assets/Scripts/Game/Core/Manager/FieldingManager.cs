@@ -371,7 +371,7 @@ public class FieldingManager : MonoInstance<FieldingManager>
 			rosterData = activeGame.HomeTeam.RosterData;
 			pitcher = activeGame.HomeTeam.Pitcher;
 			int index = AppManager.instance.ActiveGame.VisitingTeam.NextBatterSlot;
-			skin = AppManager.instance.StorageManager.BatterDataList.getByID(activeGame.VisitingTeam.BattingOrder[index]).Skin;
+			skin = activeGame.VisitingTeam.BattingOrder[index];
 		}
 		else
 		{
