@@ -367,7 +367,7 @@ public class GameplayManager : MonoBehaviour {
     Vector3 releasePosition = MonoInstance<FieldingManager>.instance.Pitcher.GetReleasePosition();
     float curveMultiplier = MonoInstance<FieldingManager>.instance.Pitcher.GetCurveMultiplier();
     targetWorldPoint = MonoInstance<BaseballSim>.instance.targetBox.CalculateTargetWorldPoint(targetX, targetY);
-    fSpeedCurrentPitch = MonoInstance<BaseballSim>.instance.CalculatePitchSpeedForPitchTypeAndArmRating(targetPitchType, iArmRating);
+    fSpeedCurrentPitch = MonoInstance<BaseballSim>.instance.CalculatePitchSpeedForPitchTypeAndArmRating(type, iArmRating);
     float initialSpeed = 1.466666666666667f * fSpeedCurrentPitch;
     float testValue = 0.79f + (iArmRating - 5) * 0.035f;
     float yOffset = initialSpeed * testValue * 0.2f;
@@ -375,7 +375,7 @@ public class GameplayManager : MonoBehaviour {
     TrajectoryManager.CalculateTrajectory(tempTrajectory,
       releasePosition,
       targetWorldPoint,
-      targetPitchType,
+      type,
       curveMultiplier,
       yOffset);
     testMesh.initSprite(tempTrajectory);
