@@ -185,11 +185,11 @@ public class SeasonMenu : ShellMenu
 			this.myTexture.mainTexture = (Texture)Resources.Load("Logo/logo" + artId);
 			this.aiTexture.mainTexture = (Texture)Resources.Load("Logo/logo" + artId2);
 			int num4 = seasonData.victory[num];
-			int num5 = 30 - num4;
+			int num5 = (((int)seasonData.type == 0) ? 30 : 8) - num4;
 			this.userRank.text = seasonData.GetRank(num).ToString();
 			this.userRecord.text = num4 + "-" + num5;
 			num4 = seasonData.victory[finalTeamNum];
-			num5 = 30 - num4;
+			num5 = (((int)seasonData.type == 0) ? 30 : 8) - num4;
 			this.opponentRank.text = seasonData.GetRank(finalTeamNum).ToString();
 			this.opponentRecord.text = num4 + "-" + num5;
 			this.opponentName.text = seasonData.rosterData[finalTeamNum - 1].Name;
