@@ -521,6 +521,8 @@ public class UIXTable : MonoBehaviour
         p.y = -spacingY * col.selection;
         if (animate)
             SpringPosition.Begin(col.pivot, p, 13);
+        else
+            col.pivot.transform.localPosition = p;
     }
 
     /// <summary>
@@ -574,6 +576,11 @@ public class UIXTable : MonoBehaviour
     /// </summary>
     protected void RemoveColumnKeepItems(TableColumn col)
     {
+        foreach (TableRow row in col.rows)
+        {
+            if (row != null && row.entryTransform != null)
+                row.entryTransform.parent = null;
+        }
         col.rows.Clear();
 
         GameObject.Destroy(col.pivot);
@@ -605,6 +612,9 @@ public class UIXTable : MonoBehaviour
             {
                 GameObject.Destroy(column.rows[row].entryTransform.gameObject);
                 column.rows.RemoveAt(row);
+
+                if (row < column.selection)
+                    column.selection--;
 
                 if (column.rows.Count <= row)
                 {
