@@ -149,7 +149,7 @@ public class BackKeyManager
 												_instance._stack.Insert (loc + 1, ps);
 												break;
 										} else {
-												loc += (_instance._stack.Count - loc) / 2;
+												loc += 1;
 												if (loc > _instance._stack.Count)
 														loc = _instance._stack.Count - 1;
 												continue;
@@ -167,7 +167,7 @@ public class BackKeyManager
 												if (loc == 1) {
 														loc = 0;
 												} else
-														loc -= loc / 2;
+														loc -= 1;
 												Debug.Log ("BKM --> new loc is --> " + loc);
 												if (loc < 0)
 														loc = 0;
