@@ -32,8 +32,9 @@ public abstract class Serializable<T> where T : Serializable<T>
         var stream = new MemoryStream();
         var writer = new StreamWriter(stream);
         xmlSerializer.Serialize(writer, this);
+        writer.Flush();
         
-        return stream.GetBuffer();
+        return stream.ToArray();
     }
 
     public string ToXML()
