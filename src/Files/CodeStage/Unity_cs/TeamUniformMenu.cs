@@ -369,10 +369,12 @@ public class TeamUniformMenu : ShellMenu
 			if (AppManager.instance.StorageManager.UniformDataList.GetType(this.id) == 0)
 			{
 				spriteGem.active = false;
+				spriteMoney.active = true;
 			}
 			else
 			{
 				spriteMoney.active = false;
+				spriteGem.active = true;
 			}
 			CurrentButton.SetActiveRecursively(false);
 			WearButton.SetActiveRecursively(false);
@@ -460,10 +462,12 @@ public class TeamUniformMenu : ShellMenu
 			if (AppManager.instance.StorageManager.BatDataList.GetType(this.id) == 0)
 			{
 				spriteGem.active = false;
+				spriteMoney.active = true;
 			}
 			else
 			{
 				spriteMoney.active = false;
+				spriteGem.active = true;
 			}
 			CurrentButton.SetActiveRecursively(false);
 			WearButton.SetActiveRecursively(false);
