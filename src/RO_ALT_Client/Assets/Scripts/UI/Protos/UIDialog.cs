@@ -28,6 +28,7 @@ public class UIDialog : MonoBehaviour
 		}
 		else
 		{
+			BackKeyManager.Instance.RemoveFromStack(this.gameObject);
 			if (OnClose != null)
 			{
 				OnClose();
@@ -38,6 +39,7 @@ public class UIDialog : MonoBehaviour
 	
 	public void CloseImmediate()
 	{
+		BackKeyManager.Instance.RemoveFromStack(this.gameObject);
 		if (OnClose != null)
 		{
 			OnClose();
