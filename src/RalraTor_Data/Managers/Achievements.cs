@@ -291,7 +291,7 @@ public class Achievements
 			int iLevel = (int)Achievements.GetUpdatedLevelForUserAchievement(currAchievement, 
 			                                                                 gameData, 
 			                                                                 bUserIsHomeTeam);
-			if (myAchievementData.lockNum[iLoop] != iLevel)
+			if (myAchievementData.lockNum[iLoop] < iLevel)
 			{
 				Platform.FlurryLogEvent(Flurry.Achievement, FlurryType.AchievementComplete, iLoop * 10 + iLevel);
 				myAchievementData.lockNum[iLoop] = iLevel;
