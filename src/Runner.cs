@@ -219,7 +219,7 @@ public class Runner : Player
                 }
                 break;
             case RunnerState.RunToBaseWithRounding:
-                if (currentState.speed == 35)
+                if (currentState.speed == 35 * 0.25f)
                 {
                     baseRunningAccel = 13.5f;
                 }
@@ -253,7 +253,7 @@ public class Runner : Player
                 }
                 return;
             case RunnerState.GoALittleBitTowardBase:
-                if (currentState.speed == 35)
+                if (currentState.speed == 35 * 0.25f)
                 {
                     runningSpeed = 35;
                     baseRunningAccel = 13.5f;
