@@ -50,7 +50,7 @@ public class GameDataList : RWData
             {
                 if (game.ID == dataList[i].ID)
                 {
-                    dataList.Remove(game);
+                    dataList.RemoveAt(i);
                     break;
                 }
             }
