@@ -561,7 +561,7 @@ public class Ball : MonoBehaviour
         positions = trajectory;
         duration = flightDuration;
         currentTime = initialTimeOffset;
-        launchTime = Time.time;
+        launchTime = Time.time - initialTimeOffset;
         currentPosition = GetPositionForTime(initialTimeOffset);
         previousPosition = trajectory[0];
 
