@@ -86,10 +86,11 @@ public class MySeasonData
 
 	public int GetTeamNum(int num)
 	{
-		if (schedule [num - 1] >= 18) {
-			schedule [num - 1] -= 18;
+		int opponent = schedule [num - 1];
+		if (opponent >= 18) {
+			opponent -= 18;
 		}
-		return hashNum [schedule [num - 1]];
+		return hashNum [opponent];
 	}
 
 	//ポストシーズン対戦相手のチーム番号を取得
