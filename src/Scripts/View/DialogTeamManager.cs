@@ -197,6 +197,7 @@ public class DialogTeamManager : UIDialog
 				labelReward.text = "Unlock Field";
 			}
 			
+			labelReward.gameObject.SetActiveRecursively(true);
 			SetRewardFalse();
 			for(int i = 0; i < newReward.Length;i++)
 			{
@@ -204,18 +205,25 @@ public class DialogTeamManager : UIDialog
 				{
 					newReward[i].SetActiveRecursively(false);
 				}
+				else {
+					newReward[i].SetActiveRecursively(true);
+				}
 			}
 		}
 		
 		else if(unlockType == 2)
 		{
 			labelReward.text = "Unlock Coach Lv." + id;
+			labelReward.gameObject.SetActiveRecursively(true);
 			SetRewardFalse();
 			for(int i = 0; i < newReward.Length;i++)
 			{
 				if( i != 5)
 				{
 					newReward[i].SetActiveRecursively(false);
+				}
+				else {
+					newReward[i].SetActiveRecursively(true);
 				}
 			}
 			
@@ -246,6 +254,7 @@ public class DialogTeamManager : UIDialog
 			newReward[i].SetActiveRecursively(false);
 		}
 		
+		reward.labelNum.gameObject.SetActiveRecursively(true);
 		RewardData re = data;
 		
 		if(data.type == -1)
@@ -253,6 +262,7 @@ public class DialogTeamManager : UIDialog
 			reward.labelNum.text = "X"+ re.num;
 			int artId = AppManager.instance.StorageManager.BatDataList.GetArtId(data.id);
 			bat.GetComponent<UITexture>().mainTexture = Resources.Load("Bat/bat"+ artId) as Texture;
+			bat.SetActiveRecursively(true);
 			reward.SetFalse();
 			return ;
 		}
