@@ -748,6 +748,8 @@ public class StorageManager  {
         }
 
         cnt = playerIDList.Count;
+        if (cnt == 0 && star > 1)
+            return GetRandomPlayerWithGivenStarRating(star - 1, playerExclusionList);
         int m = UnityEngine.Random.Range(0, cnt);
 
         return GetPlayerByID(playerIDList[m]);
@@ -882,6 +884,8 @@ public class StorageManager  {
 
         //Pick one
         iMaxSize = playerIDList.Count;
+        if (iMaxSize == 0 && fStars > 1)
+            return FindRandomFreeAgentHitterAtGivenPositionAndStarLevel(isOut, fStars - 1, strIDPlayerToExclude);
         int m = UnityEngine.Random.Range(0, iMaxSize);
         return (playerIDList[m]);
     }
@@ -923,6 +927,8 @@ public class StorageManager  {
 
         //Pick one
         iMaxSize = playerIDList.Count;
+        if (iMaxSize == 0 && fStars > 1)
+            return FindRandomFreeAgentPitcherAtGivenStarLevel(fStars - 1, bStarter, strIDPlayerToExclude);
         int m = UnityEngine.Random.Range(0, iMaxSize);
         return (playerIDList[m]);
     }
@@ -1000,6 +1006,8 @@ public class StorageManager  {
 
         //Pick one
         iMaxSize = playerIDList.Count;
+        if (iMaxSize == 0 && fStars > 1)
+            return FindRandomFreeAgentPositionAtGivenStarLevel(fStars - 1, position);
         int m = UnityEngine.Random.Range(0, iMaxSize);
         return (playerIDList[m]);
 
