@@ -192,8 +192,10 @@ public class DialogChange : UIDialog
 		Utils.SetPlayerBg(player0Bg,play0.OverallRating);
 		Utils.SetStar(player0Stars, play0.OverallRating);
 		
-		Utils.SetStar(player1Stars, play1.OverallRating);
-		Utils.SetStar(player2Stars, play2.OverallRating);
+		if(play1 != null)
+			Utils.SetStar(player1Stars, play1.OverallRating);
+		if(play2 != null)
+			Utils.SetStar(player2Stars, play2.OverallRating);
 	}
 	
 	void SetPitcherLabel(PlayerData pitcher)
