@@ -211,8 +211,8 @@ public class TrajectoryManager {
 	{
 		Vector3 rp = Vector3.zero;
 		
-		float top = vel.y*vel.y + 2*Physics.gravity.y* (pos.y);
-		float time = ( (vel.y) + (Mathf.Sign(top)*Mathf.Sqrt(Mathf.Abs(top))) )/Physics.gravity.y;
+		float top = vel.y*vel.y - 2*Physics.gravity.y* (pos.y);
+		float time = ( -(vel.y) - (Mathf.Sign(top)*Mathf.Sqrt(Mathf.Abs(top))) )/Physics.gravity.y;
 		
 		rp.x = pos.x + vel.x * time;
 		rp.z = pos.z + vel.z * time;
@@ -224,8 +224,8 @@ public class TrajectoryManager {
 	{
 		Vector3 rp = Vector3.zero;
 		
-		float top = vel.y*vel.y + 2*Physics.gravity.y* (pos.y-groundLevel);
-		float time = ( (vel.y) + (Mathf.Sign(top)*Mathf.Sqrt(Mathf.Abs(top))) )/Physics.gravity.y;
+		float top = vel.y*vel.y - 2*Physics.gravity.y* (pos.y-groundLevel);
+		float time = ( -(vel.y) - (Mathf.Sign(top)*Mathf.Sqrt(Mathf.Abs(top))) )/Physics.gravity.y;
 		
 		rp.x = pos.x + vel.x * time;
 		rp.z = pos.z + vel.z * time;
@@ -385,7 +385,7 @@ public class TrajectoryManager {
 			return trajectory[trajectory.Count-1];
 		}
 		
-		float f = (time/duration)*(trajectory.Count-1);
+		float f = (Mathf.Max(time, 0f)/duration)*(trajectory.Count-1);
 		int baseIndex = Mathf.FloorToInt(f);
 		float restIndex = f - baseIndex;
 		
