@@ -303,5 +303,5 @@ public enum EMenu
 
 public enum EButtonBehavior
 {
-    SkipHitChanege = EBehavior.ChallengeGame
+    SkipHitChanege = (int)EBehavior.ChallengeGame
 }
