@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml.Serialization;
 
 [Serializable, DebuggerStepThrough, DesignerCategory("code"), GeneratedCode("xsd", "4.0.30319.17929"), XmlType(AnonymousType=true)]
@@ -281,15 +282,15 @@ public class RewardsPackDataListRewardsPackData
 	public void Init()
 	{
 		this.itemProb = new float[9];
-		this.itemProb[0] = float.Parse(this.Item1Prob);
-		this.itemProb[1] = float.Parse(this.Item2Prob);
-		this.itemProb[2] = float.Parse(this.Item3Prob);
-		this.itemProb[3] = float.Parse(this.Item4Prob);
-		this.itemProb[4] = float.Parse(this.Item5Prob);
-		this.itemProb[5] = float.Parse(this.Item6Prob);
-		this.itemProb[6] = float.Parse(this.Item7Prob);
-		this.itemProb[7] = float.Parse(this.Item8Prob);
-		this.itemProb[8] = float.Parse(this.Item9Prob);
+		this.itemProb[0] = float.Parse(this.Item1Prob, CultureInfo.InvariantCulture);
+		this.itemProb[1] = float.Parse(this.Item2Prob, CultureInfo.InvariantCulture);
+		this.itemProb[2] = float.Parse(this.Item3Prob, CultureInfo.InvariantCulture);
+		this.itemProb[3] = float.Parse(this.Item4Prob, CultureInfo.InvariantCulture);
+		this.itemProb[4] = float.Parse(this.Item5Prob, CultureInfo.InvariantCulture);
+		this.itemProb[5] = float.Parse(this.Item6Prob, CultureInfo.InvariantCulture);
+		this.itemProb[6] = float.Parse(this.Item7Prob, CultureInfo.InvariantCulture);
+		this.itemProb[7] = float.Parse(this.Item8Prob, CultureInfo.InvariantCulture);
+		this.itemProb[8] = float.Parse(this.Item9Prob, CultureInfo.InvariantCulture);
 		this.itemId = new int[9];
 		this.itemId[0] = int.Parse(this.Item1Id);
 		this.itemId[1] = int.Parse(this.Item2Id);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System;
+using System.Globalization;
 
 /// <remarks/>
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
@@ -39,27 +40,27 @@ public class PitchTypeDataList {
 
     public float GetTimePct(int id)
     {
-        return float.Parse(PitchTypeData[id].timePct);
+        return float.Parse(PitchTypeData[id].timePct, CultureInfo.InvariantCulture);
     }
 
     public float GetBllNotSwing(int id)
     {
-        return float.Parse(PitchTypeData[id].ballNotBatAdd);
+        return float.Parse(PitchTypeData[id].ballNotBatAdd, CultureInfo.InvariantCulture);
     }
 
     public float GetStrikeSwing(int id)
     {
-        return float.Parse(PitchTypeData[id].strikeBatAdd);
+        return float.Parse(PitchTypeData[id].strikeBatAdd, CultureInfo.InvariantCulture);
     }
 
     public float GetStrikeContact(int id)
     {
-        return float.Parse(PitchTypeData[id].strikeContactAdd);
+        return float.Parse(PitchTypeData[id].strikeContactAdd, CultureInfo.InvariantCulture);
     }
 
     public float GetHitGood(int id)
     {
-        return float.Parse(PitchTypeData[id].goodBatAdd);
+        return float.Parse(PitchTypeData[id].goodBatAdd, CultureInfo.InvariantCulture);
     }
 }
 
