@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using Xunit;
 
@@ -27,5 +28,24 @@ public class BootTests : GameTest
         MyTeamData loaded = Restart().StoreManager.myTeamData;
         Assert.Equal(firstTime, loaded.firstTime);
         Assert.Equal(catcher, loaded.rosterData.Catcher);
+    }
+
+    [Fact]
+    public void ConfigListsReadTheirDotDecimalsAlsoOnADeviceThatWritesCommas()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            StorageManager data = Boot().StorageManager;
+            Assert.Equal(0.1f, data.DraftDataList.Drafts[0].firstProbability[0]);
+            Assert.Equal(0.75f, data.TeamDifficultyDataList.GetTeamDifficultyLevel(1)[0]);
+            Assert.Equal(1.1f, data.PitchTypeDataList.GetTimePct(1));
+            Assert.Equal(0.3f, data.RewardsPackDataList.RewardsPackData[0].itemProb[0]);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

@@ -224,10 +224,15 @@ public class MatchTests : GameTest
         GameData game = UserBatsFirst(app);
         game.Scoreboard.Outs = 2;
         game.Scoreboard.HomeTeamScore = 30;
+        int[] earned = app.StoreManager.myTeamData.achievementData.lockNum;
+        AchievementDataList achievements = app.StorageManager.AchievementDataList;
+        int mostHits = Enumerable.Range(0, achievements.AchievementData.Length).First(k => achievements.GetById(k).Type == EAchievements.TotalTeamHitsInAGame);
+        earned[mostHits] = 3;
         GameControl control = MatchScene.Build();
 
         MatchScene.PlayUntil(control, StateID.ShowEndOfGame);
         PlayerLoop.Run(120);
+        Assert.Equal(3, earned[mostHits]);
 
         MyStatsData stats = app.StoreManager.myTeamData.statsData;
         Assert.Equal(1, stats.allGame[0]);

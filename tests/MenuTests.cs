@@ -93,6 +93,8 @@ public class SeasonTests : GameTest
         ((NewSeasonMenu)shell.newSeasonMenu).ShortSeason();
         ShellScene.Wait();
         Assert.Equal(SeasonType.SHORT, team.seasonData.type);
+        MySeasonData season = team.seasonData;
+        int[] schedule = (int[])season.schedule.Clone();
 
         for (int game = 1; game <= 8; game++)
         {
@@ -100,6 +102,7 @@ public class SeasonTests : GameTest
             shell.SeasonGameReadyPressed();
             ShellScene.Wait();
             AutoPlay(shell);
+            Assert.Equal(schedule, season.schedule);
         }
 
         Assert.Equal(8, team.statsData.season[0]);

@@ -34,4 +34,17 @@ public class PitchTests
         Assert.True(curve[mid].y > straight[mid].y, "rides the arc above the straight path before dropping");
         Assert.True((curve[curve.Count - 1] - Plate).magnitude < 0.01f);
     }
+
+    [Fact]
+    public void ABallInFlightLandsAheadOfItselfWhereItsArcMeetsTheGround()
+    {
+        Vector3 pos = new Vector3(0f, 1.5f, 0f), vel = new Vector3(10f, 10f, 20f);
+        foreach (Vector3 landing in new[] { TrajectoryManager.CalculateLandingPoint(pos, vel), TrajectoryManager.CalculateLandingPoint(pos + Vector3.up, vel, 1f) })
+        {
+            float time = landing.x / vel.x;
+            Assert.True(time > 0f, "lands ahead of the ball");
+            Assert.Equal(0f, pos.y + vel.y * time + Physics.gravity.y * time * time / 2f, 3);
+            Assert.Equal(vel.z * time, landing.z, 3);
+        }
+    }
 }
