@@ -285,6 +285,28 @@ public class MatchRuleTests : GameTest
         game.HomeTeam.RosterData.PitchingCoach = 5;
         Assert.Equal(baseline, sim.ComputeHitChanceGivenPitcherBatter(pitcher, weak), 4);
     }
+
+    [Fact]
+    public void AGoodHitByAStrongerBatterIsMoreOftenAHomeRun()
+    {
+        AppManager app = Boot();
+        app.ActiveGame = app.GameManger.CreateGame(EMatchType.QuickGame, EMatchInnings.three, app.StorageManager.GetRosterData(5), app.StorageManager.GetRosterData(5));
+        BaseballSim sim = Scene.Add<BaseballSim>();
+        Scene.Add<GameplayManager>().gameStyle = EGameStyle.HitBall;
+        Scene.Add<FieldingManager>();
+        PlayerData pitcher = app.StorageManager.PitcherDataList.Players.OrderBy(p => p.StuffRating).First();
+        PlayerData weak = app.StorageManager.BatterDataList.Players.First(p => p.PowerRating <= 20);
+        PlayerData stronger = app.StorageManager.BatterDataList.Players.First(p => p.PowerRating > 30 && p.PowerRating < 40);
+        sim.ComputeIfANonWalkAtBatShouldBeAStrikeout(pitcher, weak, 0);
+        sim.bBallPulled = true;
+
+        System.Func<PlayerData, int> homeRuns = batter => Enumerable.Range(0, 2000).Count(_ =>
+        {
+            sim.DetermineHitResult(pitcher, batter, 30f, 0);
+            return sim.hitResult == BaseballSim.EHitResult.HomeRun;
+        });
+        Assert.True(homeRuns(stronger) > 2 * homeRuns(weak));
+    }
 }
 
 public class TutorialTests : GameTest

@@ -1011,14 +1011,14 @@ public class BaseballSim : MonoInstance<BaseballSim>
 					
 					if ( batterData.PowerRating < 40 ) 
 					{
-						if ( batterData.PowerRating <= 30 ) 
+						if ( batterData.PowerRating > 30 ) 
 						{
 							if ( iModifiedPowerRatingForJustThisHitResultCalc > 50 )
 							{
 								iModifiedPowerRatingForJustThisHitResultCalc = 50;
 							}
 						}
-						else if ( batterData.PowerRating <= 20 ) 
+						else if ( batterData.PowerRating > 20 ) 
 						{
 							if ( iModifiedPowerRatingForJustThisHitResultCalc > 20 )
 							{
