@@ -1781,6 +1781,7 @@ public class BaseballSim : MonoInstance<BaseballSim>
 		launchParams.fTime = launchParams.fDistance / fMaximumAngleDeviationAllowed;
 		
 		// Launch Ball
+		fFinalHitAngleUsed = launchParams.fHitAngle;
 		DoLaunchBall(launchParams, out spinRotationAxis, out spinRotationSpeed);
 	}
 
